@@ -588,7 +588,7 @@ public class GOM : MonoBehaviour
         statsController target,
         spellEnum i,
         float m,
-        float mu
+        float mu = 1f
     )
     {
         tempGO = (GameObject)Instantiate
@@ -1756,7 +1756,7 @@ public class GOM : MonoBehaviour
         s.dead = true;
         s.cloaked = true;
 
-        s.name = pactDb.id[pactID].name;
+        s.unit_name = pactDb.id[pactID].name;
         
         switch ((pactEnum)pactID)
         {

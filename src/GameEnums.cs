@@ -227,7 +227,7 @@ public enum questType
 
 public enum roomButt
 {
-	ready = 0,
+	ready = 4,
 	artifacts = 1,
 	pacts = 2,
 	spells = 3

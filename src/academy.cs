@@ -23,7 +23,7 @@ public class academy : MonoBehaviour {
 	private spellEnum randomSpell(spellRarityEnum rarity) {
 		// Tiers are rolled from the highest down, and a missed roll falls through to the next. In
 		// an epic shop, rare comes up 0.9*0.15 = 13.5% of the time.
-		if ((int)rarity >= (int)spellRarityEnum.epic &&
+		if ((int)rarity >= (int)spellRarityEnum.mythic &&
 			Random.value < 0.1f) return spellLibrary.mythic[
 			elements[Random.Range(0, elements.Length)],Random.Range(0, 2)];
 		if ((int)rarity >= (int)spellRarityEnum.rare &&

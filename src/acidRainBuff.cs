@@ -74,7 +74,7 @@ public class acidRainBuff : buff_script
 								// A shield that absorbs the hit, or a unit that is not spellable,
 								// skips the damage; the shield call may also lower the damage
 								// passed by ref.
-								if(tracker_gui.unitStats[i*40+j*5+k].shield.hitShield(d_type.physical,ref damage,mp) == shieldType.none && tracker_gui.unitStats[i*40+j*5+k].spellable(target.stats,id,mp))
+								if(tracker_gui.unitStats[i*40+j*5+k].shield.hitShield(d_type.physical,ref damage,mp) == shieldEffect.ignore && tracker_gui.unitStats[i*40+j*5+k].spellable(target.stats,id,mp))
 								{
 									tracker_gui.unitStats[i*40+j*5+k].take_damage(d_type.physical,damage);
 								}

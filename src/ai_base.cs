@@ -787,7 +787,7 @@ public class ai_base : MonoBehaviour
 		}
 		// Units of type attacker or later in the ai enum also scan their own faction's units,
 		// keeping those attackable() accepts.
-		if(stats.ai_type >= ai.attacker)
+		if(stats.ai_type >= ai.frenzied)
 		{
 			for(int i = 0; i < 8; i++) //look through all enemy unit types
 			{
@@ -834,7 +834,7 @@ public class ai_base : MonoBehaviour
 		{
 			// Units of type before attacker do not strike back at attackers from their own
 			// faction.
-			if(stats.ai_type < ai.attacker && stats.last_attacker.faction == stats.faction)
+			if(stats.ai_type < ai.frenzied && stats.last_attacker.faction == stats.faction)
 			{
 				return false;
 			}

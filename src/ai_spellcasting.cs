@@ -204,7 +204,7 @@ public class ai_spellcasting : spellcasting_script {
 	/// must already hold the choice made by checkSpellTarget when the spell was picked.
 	/// </summary>
 	IEnumerator spellRoutine(){
-		if (spellMethods.spellTargeting(hand[activeSpell[0]].id) != targeting.None){
+		if (spellMethods.spellTargeting(hand[activeSpell[0]].id) != targeting.none){
 			tracker.showTarget(0,selectedTarget[0],selectedTarget[1]);
 		}
 
@@ -347,7 +347,7 @@ public class ai_spellcasting : spellcasting_script {
 	}
 
 	bool castableSpell(int idx){
-		if (hand[idx].id == spellEnum.None){
+		if (hand[idx].id == spellEnum.none){
 			return false;
 		}
 		if (CDtimer[idx] > 0){
@@ -369,7 +369,7 @@ public class ai_spellcasting : spellcasting_script {
 	/// </summary>
 	bool checkSpellTarget(defaultTarget tgt, float range, bool los){
 		selectedTarget[0] = -1;
-		if (tgt == defaultTarget.None){
+		if (tgt == defaultTarget.none){
 			return true;
 		}
 		range *= range;
@@ -945,7 +945,7 @@ public class ai_spellcasting : spellcasting_script {
 	/// </summary>
 	public override void drawCard(int handSlot){
 		hand[handSlot].id = _hand[handSlot];
-		if (hand[handSlot].id == spellEnum.None){
+		if (hand[handSlot].id == spellEnum.none){
 			return;
 		}
 

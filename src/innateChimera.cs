@@ -39,7 +39,7 @@ public class innateChimera : auraBuff
 	{
 		if(validTarget(host))
 		{
-			targetUnit += eff.costReduc | 2;
+			targetUnit += new effArg(eff.costReduc, 2);
 		}
 	}
 	void OnDisable()

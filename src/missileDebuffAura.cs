@@ -346,7 +346,7 @@ public class missileDebuffAura : missileScript, IBuffEvent
 			health=other.transform.root.GetComponent<statsController>();
 			// Same-faction units are skipped only when both the caster and the hit unit are below
 			// RETREAT.
-			if(health != null && health.faction==caster.faction && caster.ai_type<state_enum.RETREAT && health.ai_type<state_enum.RETREAT) return;
+			if(health != null && health.faction==caster.faction && caster.ai_type<ai.frenzied && health.ai_type<ai.frenzied) return;
 			if(health!=null){
 				takeEffect();
 			}

@@ -21,13 +21,13 @@ public class siphoningMistAuraBuff : auraBuff
 		// Groups j 2 to 7 of the caster's faction each add one when they hold units.
 		for(int j = 2; j < 8; ++j)
 		{
-			if(loopThroughUnits(i,j) > 0) targetUnit += 1; 
+			if(loopThroughUnits(i,j) > 0) and(targetUnit + 1 | 0); 
 		}
 		// Switches between faction 0 and 1. Enemy groups each subtract one.
 		i = (1 - i);
 		for(int j = 2; j < 8; ++j)
 		{
-			if(loopThroughUnits(i,j) > 0) targetUnit -= 1;
+			if(loopThroughUnits(i,j) > 0) and(targetUnit - 1 | 0);
 		}
 		// Later summons adjust the same tally until dispel unsubscribes the handler.
 		tracker_gui.summonEvent += siphonSummonHandler;
@@ -38,11 +38,11 @@ public class siphoningMistAuraBuff : auraBuff
     {
         if (i == sc_script.stats.faction)
         {
-            if(loopThroughUnits(i,j) > 0) targetUnit += 1; 
+            if(loopThroughUnits(i,j) > 0) and(targetUnit + 1 | 0); 
         }
         else
         {            
-            if(loopThroughUnits(i,j) > 0) targetUnit -= 1; 
+            if(loopThroughUnits(i,j) > 0) and(targetUnit - 1 | 0); 
         }
     }
 	

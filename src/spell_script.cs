@@ -747,7 +747,7 @@ public class spell_script : MonoBehaviour, IBuffEvent {
 					// reports no special effect.
 					if (target[0].shield != null){
 						float tempdmg = 12.5f * multiplier;
-						if (target[0].shield.hitShield(d_type.physical,ref tempdmg,mp) == shieldEffect.none){
+						if (target[0].shield.hitShield(d_type.physical,ref tempdmg,mp) == shieldEffect.ignore){
 							target[0].take_damage(d_type.physical,tempdmg);
 						}
 					} else {
@@ -803,7 +803,7 @@ public class spell_script : MonoBehaviour, IBuffEvent {
 		// 1. 1024 is a squared range, so each hop reaches at most 32 units from the previous
 		// point.
 		if (acquireThreeChain(1-sc_script.stats.faction, 1, 1024f) > 0){
-			int jump = 2;
+			int jump = 3;
 			float dmg=0.0f;
 			// Layer mask 32768 is 1 << 15. Anything hit on that layer is read as carrying a
 			// shieldScript, and dmg stays 0 because only the shield's reaction is used here.
@@ -1577,7 +1577,7 @@ public class spell_script : MonoBehaviour, IBuffEvent {
 				float temp = 500.0f * multiplier;
 				switch (tracker_gui.unitStats[(1-sc_script.stats.faction)*40 + sub].shield.hitShield(d_type.physical, ref temp, mp)){
 				// Damage lands only when the shield reports no special effect.
-				case shieldEffect.none:	tracker_gui.unitStats[(1-sc_script.stats.faction)*40 + sub].take_damage(d_type.physical,temp);break;
+				case shieldEffect.ignore:	tracker_gui.unitStats[(1-sc_script.stats.faction)*40 + sub].take_damage(d_type.physical,temp);break;
 				}
 			} else {
 				tracker_gui.unitStats[(1-sc_script.stats.faction)*40 + sub].take_damage(d_type.physical,500.0f* multiplier);

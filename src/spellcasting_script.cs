@@ -4,12 +4,6 @@ using System.Collections.Generic;
 using Xft;
 using DarkTonic.MasterAudio;
 
-public enum spellcastingAction {beginPlaceManaCircle, placeManaCircle, addStelae, finishPlaceManaCircle, 
-	p2RequestSummon, summonP2Unit, summonP1Unit, p2Text, updateMana, p2TargetSelect, 
-	pactBoost, spellBoost, p2RequestCastSpell, p2RequestCancelSpell, refuseP2Spell, startSpellTrail, endSpellTrail,
-	refillDraw, cantrip, startCasting, updateSpElemPower, updateCastTime, updateAddMPCost, updateSpellRecharge, 
-	updateBloodMagic, updateDrawTimer, gainCard, loseCard, finishGFX
-}
 
 public class spellcasting_script : MonoBehaviour {
 	public bool testing;
@@ -132,6 +126,7 @@ public class spellcasting_script : MonoBehaviour {
 		property.cirDistance = 50f;
 		property.dualCasting = false;
 		stats = GetComponent<statsController>();
+		stats.spcasting = this;
 		animator = GetComponent<Animator>();
 		movement = GetComponent<movement_control>();
 		myTrans = transform;
@@ -411,7 +406,7 @@ public class spellcasting_script : MonoBehaviour {
 			spells[1] = gameObject.AddComponent<spell_script>();
 		}
 		
-		if(saveData.currentBattle.plot != plotEvent.none){
+		if(saveData.currentBattle.plot != battlePlot.none){
 			GameObject go = new GameObject();
 			go.AddComponent<battleStory>().setup(saveData.currentBattle.plot);
 		}
@@ -1290,7 +1285,7 @@ public class spellcasting_script : MonoBehaviour {
 					}
 				} else {
 					leftHandTaken = true;
-					animator.SetLayerWeight(2, 1);
+					animator.SetLayerWeight(1, 1);
 					animator.SetBool(shootL, true);
 					activeSpell[1] = (int)args[1];
 					if(stats.faction == 0){
@@ -1673,7 +1668,7 @@ public class spellcasting_script : MonoBehaviour {
 		if(summonBonus.enduringRenewal > 0){
 			for(int i = 0; i < 5; i++){
 				if(tracker_gui.unitStats[stats.faction*40+idx*5+i] != null && !tracker_gui.unitStats[stats.faction*40+idx*5+i].dead){
-					tracker_gui.unitStats[stats.faction*40+idx*5+i].respawnTime -= summonBonus.enduringRenewal*20f;
+					tracker_gui.unitStats[stats.faction*40+idx*5+i].respawnTime -= summonBonus.enduringRenewal*20;
 				}
 			}
 		}

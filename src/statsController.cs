@@ -622,7 +622,7 @@ public class statsController : MonoBehaviour
 
         if (dead)
             return false;
-        else if (spellproof || spellImmunityRank > spellMethods.spellRarity(spellID) || magicReistance >= mp)
+        else if (spellproof || spellImmunityRank > (int)spellMethods.spellRarity(spellID) || magicReistance >= mp)
             return false;
         else
             return true;
@@ -1041,6 +1041,7 @@ public class statsController : MonoBehaviour
 
         // The death handler is passed the sender and not this unit. loseLife always passes this,
         // but other callers of onDeath may not.
+        dead = true;
         tracker.StartCoroutine(tracker.unitDeathHandler(sender));
 
     }

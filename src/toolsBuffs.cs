@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 public enum ai{
-	attacker, berserk, defender, charmed, bodyguard
+	attacker, defender, meleeTank = defender, bodyguard, assassin, sieger, frenzied, berserk, charmed
 }
 public enum mat{
 bronze, silver, diamond, mithril, platinum, gold

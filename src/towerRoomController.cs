@@ -301,7 +301,7 @@ public class towerRoomController : townController, dialogueCallback {
 		}
 		
 		// Non-normal battles get an AI summoner at the enemy spawn point.
-		if(saveData.currentBattle.type != battleType.normal){
+		if(saveData.currentBattle.type != battleType.regular){
 			tempGO = new GameObject();
 			tempGO.transform.position = (saveData.currentBattle.reversePosition)? tracker_gui.tracker.p1Pos.position : tracker_gui.tracker.p2Pos.position;
 			tempGO.transform.rotation = (saveData.currentBattle.reversePosition)? tracker_gui.tracker.p1Pos.rotation : tracker_gui.tracker.p2Pos.rotation;

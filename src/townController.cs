@@ -88,7 +88,7 @@ public class townController : MonoBehaviour {
 			// Repacking starts at slot 1, so button 0 keeps its place. Example: with dojo and
 			// academy gone, buttons 3 and 4 move to slots 2 and 3.
 			int order = 1;
-			for (int i = 0; i < 5; i++) {			
+			for (int i = 1; i < 5; i++) {			
 				if (ui.buttons[i] != null) {
 					ui.buttons[i].transform.localPosition = endVals[order];
 					order++;
@@ -108,7 +108,7 @@ public class townController : MonoBehaviour {
 				if (Physics.Raycast(ray, out hit, Mathf.Infinity, (1 << 13))) {
 					ITownClickable clickable = hit.collider.GetComponent<ITownClickable>();
 					if (clickable != null) {
-						if (clickable.type == tPClickType.TALK) {
+						if (clickable.type == clickableType.TALK) {
 							UISound.play(UISoundClip.click);
 							showText(clickable.getTxt());
 						}

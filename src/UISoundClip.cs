@@ -1,0 +1,7 @@
+/// <summary>
+/// UI sounds; the names are MasterAudio group names.
+/// </summary>
+public enum UISoundClip
+{
+	click, coin
+}

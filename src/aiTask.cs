@@ -1,0 +1,4 @@
+public enum aiTask
+{
+	idle, move, fight
+}

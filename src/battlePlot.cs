@@ -1,0 +1,4 @@
+public enum battlePlot
+{
+	none, worldMap, orcBlackhall, advanceCampaign, collectSignet
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Unit races, in pact.race order.
+/// </summary>
+public enum creature_type
+{
+	folk, beast, enchanted, outsider
+}

@@ -1,0 +1,4 @@
+public enum duelServer
+{
+	asia, us, eu
+}

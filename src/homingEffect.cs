@@ -1,0 +1,5 @@
+public enum homingEffect
+{
+	healing = 0,
+	manaRefill = 1
+}

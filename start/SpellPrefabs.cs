@@ -1,0 +1,76 @@
+// The spell effect prefabs: the objects spells instantiate and then read (missiles, beams, strikes, effects that
+// follow a unit, shields, banners). Art is blank; each holds the component the code fetches and its editor values.
+using UnityEngine;
+
+public static class SpellPrefabs
+{
+	public static void Register()
+	{
+		foreach (string n in new[] { "firebolt", "chaosOrb", "boltFire", "boltIce", "boltShock", "spirtBomb", "rockThrow", "fireMissle" })
+			make(n).AddComponent<missileScript>();
+		debuffMissile("demonFire", missileEffect.demonFire, false, 0);
+		debuffMissile("auraDrill", missileEffect.auraDrill, true, 125);
+		debuffMissile("peaShot", missileEffect.antiOutsider, true, 45);
+		debuffMissile("vOrb", missileEffect.vitriolicOrb, false, 0);
+		make("slingMissile").AddComponent<slingMissile>();
+		make("soulTrapped").AddComponent<homingOrb>().effect = homingEffect.manaRefill;
+		GameObject p = make("disintegrateBeam");
+		p.AddComponent<LineRenderer>();
+		p.AddComponent<disintegrateBeamScript>();
+		foreach (string n in new[] { "beamShock", "beamHurt" })
+		{
+			p = make(n);
+			p.AddComponent<LineRenderer>();
+			p.AddComponent<beamGFX>();
+		}
+		foreach (string n in new[] { "zombieGrab", "twister" })
+			make(n).AddComponent<instaKillUnit>();
+		foreach (string n in new[] { "Lightshaft", "mist", "acidRain" })
+			make(n).AddComponent<chasePlayer>();
+		make("lightningStrike").AddComponent<lightningStrike>();
+		make("manaSeed").AddComponent<manaSeed>();
+
+		shield<shieldFlame>("flameShield", spellEnum.flameShield, 6);
+		shield<shieldZettai>("AT_field", spellEnum.zettaiRyouiki, 6);
+		shield<shieldReflect>("reflectingShield", spellEnum.reflectingShield, 6);
+		shield<shieldFrost>("frostShield", spellEnum.frostShield, 5);
+		shield<shieldManaShell>("manaShell", spellEnum.manaShell, 5);
+		shield<shieldDampening>("dpField", spellEnum.dampeningField, 6);
+		shield<shieldCoP>("CoP", spellEnum.circleOfProtection, 5);
+		shield<shieldHaven>("haven", spellEnum.haven, 0);
+		shield<shieldHealingSigil>("healSigil", spellEnum.healingSigil, 0);
+		shield<shieldBadBreath>("badBreath", spellEnum.badBreath, 0);
+		shield<shieldReality>("realityBubble", spellEnum.realityBubble, 6);
+		shield<shieldWaterfall>("waterWall", spellEnum.waterWall, 5);
+		shield<shieldSpear>("wallOfSpears", spellEnum.wallOfSpears, 5);
+		shield<shieldEruption>("eruption", spellEnum.eruption, 0);
+		shield<shieldBladeStorm>("bladeStorm", spellEnum.bladeStorm, 0);
+		shield<stelaLonginus>("longinus", spellEnum.longinusStela, 0);
+		shield<stelaAegis>("aegis", spellEnum.aegisStela, 0);
+	}
+
+	static GameObject make(string name)
+	{
+		GameObject p = EngineHost.NewPrefab(name);
+		EngineHost.RegisterPrefab(name, p);
+		return p;
+	}
+
+	static void debuffMissile(string name, missileEffect effect, bool dispelShield, float dispelPower)
+	{
+		missileDebuffAura m = make(name).AddComponent<missileDebuffAura>();
+		m.effect = effect;
+		m.dispelShield = dispelShield;
+		m.dispelPower = dispelPower;
+	}
+
+	// a shield: its strength is the spell's mana cost; a barrier (radius > 0) is a sphere on the shield layer 15
+	static void shield<T>(string name, spellEnum spell, float radius) where T : shieldScript
+	{
+		GameObject p = make(name);
+		p.AddComponent<T>().shieldMP = spell.spellMP();
+		if (radius <= 0) return;
+		p.layer = 15;
+		p.AddComponent<SphereCollider>().radius = radius;
+	}
+}

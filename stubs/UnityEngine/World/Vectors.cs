@@ -1,0 +1,162 @@
+// Stands in for UnityEngine's Vector2, Vector3, Vector4 (Unity's semantics).
+using System;
+
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x, y;
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public static Vector2 zero => new Vector2(0, 0);
+		public static Vector2 one => new Vector2(1, 1);
+		public static Vector2 up => new Vector2(0, 1);
+		public static Vector2 down => new Vector2(0, -1);
+		public static Vector2 right => new Vector2(1, 0);
+		public static Vector2 left => new Vector2(-1, 0);
+		public float this[int i] { get { return i == 0 ? x : y; } set { if (i == 0) x = value; else y = value; } }
+		public float sqrMagnitude => x * x + y * y;
+		public float magnitude => (float)Math.Sqrt(x * x + y * y);
+		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		public void Normalize() { this = normalized; }
+		public void Set(float x, float y) { this.x = x; this.y = y; }
+		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
+		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
+		public static float Angle(Vector2 a, Vector2 b) => Vector3.Angle(a, b);
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		public static Vector2 MoveTowards(Vector2 a, Vector2 b, float d) => Vector3.MoveTowards(a, b, d);
+		public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
+		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
+		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
+		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
+		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
+		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+		public override bool Equals(object o) => o is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
+		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
+		public override string ToString() => string.Format("({0:F1}, {1:F1})", x, y);
+	}
+
+	public struct Vector3
+	{
+		public float x, y, z;
+		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
+		public static Vector3 zero => new Vector3(0, 0, 0);
+		public static Vector3 one => new Vector3(1, 1, 1);
+		public static Vector3 up => new Vector3(0, 1, 0);
+		public static Vector3 down => new Vector3(0, -1, 0);
+		public static Vector3 right => new Vector3(1, 0, 0);
+		public static Vector3 left => new Vector3(-1, 0, 0);
+		public static Vector3 forward => new Vector3(0, 0, 1);
+		public static Vector3 back => new Vector3(0, 0, -1);
+		public float this[int i]
+		{
+			get { return i == 0 ? x : i == 1 ? y : z; }
+			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
+		}
+		public float sqrMagnitude => x * x + y * y + z * z;
+		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		public void Normalize() { this = normalized; }
+		public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
+		public static Vector3 Normalize(Vector3 v) => v.normalized;
+		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+		public static float Magnitude(Vector3 v) => v.magnitude;
+		public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
+		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
+		public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return LerpUnclamped(a, b, t); }
+		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float maxDelta)
+		{
+			Vector3 d = b - a;
+			float m = d.magnitude;
+			if (m <= maxDelta || m == 0f) return b;
+			return a + d / m * maxDelta;
+		}
+		public static float Angle(Vector3 a, Vector3 b)
+		{
+			float den = (float)Math.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
+			if (den < 1e-15f) return 0f;
+			return (float)Math.Acos(Mathf.Clamp(Dot(a, b) / den, -1f, 1f)) * Mathf.Rad2Deg;
+		}
+		public static Vector3 ClampMagnitude(Vector3 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
+		public static Vector3 Project(Vector3 v, Vector3 n)
+		{
+			float s = Dot(n, n);
+			return s < Mathf.Epsilon ? zero : n * (Dot(v, n) / s);
+		}
+		public static Vector3 ProjectOnPlane(Vector3 v, Vector3 n) => v - Project(v, n);
+		public static Vector3 Reflect(Vector3 d, Vector3 n) => d - 2f * Dot(n, d) * n;
+		// Rotates a direction towards another (both keep their lengths, moved by maxMagnitudeDelta).
+		static Vector3 Turn(Vector3 a, Vector3 b, float maxRad, float newMag)
+		{
+			Vector3 ad = a.normalized, bd = b.normalized;
+			float ang = Angle(ad, bd) * Mathf.Deg2Rad;
+			Vector3 dir;
+			if (ang <= maxRad) dir = bd;
+			else
+			{
+				Vector3 axis = Cross(ad, bd);
+				if (axis.sqrMagnitude < 1e-12f) axis = Cross(ad, Math.Abs(ad.y) < 0.9f ? up : right);
+				dir = Quaternion.AngleAxis(maxRad * Mathf.Rad2Deg, axis) * ad;
+			}
+			return dir * newMag;
+		}
+		public static Vector3 RotateTowards(Vector3 a, Vector3 b, float maxRadians, float maxMagnitudeDelta)
+		{
+			if (a.sqrMagnitude < 1e-12f || b.sqrMagnitude < 1e-12f) return MoveTowards(a, b, maxMagnitudeDelta);
+			return Turn(a, b, maxRadians, Mathf.MoveTowards(a.magnitude, b.magnitude, maxMagnitudeDelta));
+		}
+		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			if (a.sqrMagnitude < 1e-12f || b.sqrMagnitude < 1e-12f) return LerpUnclamped(a, b, t);
+			return Turn(a, b, Angle(a, b) * Mathf.Deg2Rad * t, Mathf.Lerp(a.magnitude, b.magnitude, t));
+		}
+		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+		public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
+		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
+		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+		public override bool Equals(object o) => o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
+		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
+	}
+
+	public struct Vector4
+	{
+		public float x, y, z, w;
+		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public Vector4(float x, float y, float z) : this(x, y, z, 0) { }
+		public static Vector4 zero => new Vector4(0, 0, 0, 0);
+		public static Vector4 one => new Vector4(1, 1, 1, 1);
+		public float sqrMagnitude => x * x + y * y + z * z + w * w;
+		public float magnitude => (float)Math.Sqrt(sqrMagnitude);
+		public void Set(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public static Vector4 Lerp(Vector4 a, Vector4 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
+		public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
+		public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
+		public static Vector4 operator /(Vector4 a, float d) => new Vector4(a.x / d, a.y / d, a.z / d, a.w / d);
+		public static bool operator ==(Vector4 a, Vector4 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
+		public static bool operator !=(Vector4 a, Vector4 b) => !(a == b);
+		public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0);
+		public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
+		public static implicit operator Vector4(Vector2 v) => new Vector4(v.x, v.y, 0, 0);
+		public override bool Equals(object o) => o is Vector4 v && this == v;
+		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
+	}
+}
