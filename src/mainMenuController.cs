@@ -43,7 +43,14 @@ public class mainMenuController : MonoBehaviour
 			if (saveData.load())
 			{
 				skipTutorial = false;
-				transitScene.go(saveData.campaignProgress == 2 ? "towerRoom" : "worldMap");
+				if (saveData.campaignProgress == 2)
+				{
+					tutorial();
+				}
+				else
+				{
+					transitScene.go("worldMap");
+				}
 			}
 			else
 			{
@@ -88,17 +95,10 @@ public class mainMenuController : MonoBehaviour
 			showPage(2);
 			break;
 		case menuButt.tutorialStart:
-			// the tower-room tutorial, then its first battle.
 			if (saveData.load())
 			{
 				skipTutorial = false;
-				saveData.campaignProgress = 2;
-				saveData.currentBattle = new battleData();
-				saveData.currentBattle.mapName = "forestBattle2";
-				saveData.currentBattle.type = battleType.regular;
-				saveData.readyBattle(0, 1);
-				saveData.save();
-				transitScene.go("towerRoom");
+				tutorial();
 			}
 			break;
 		case menuButt.worldmap:
@@ -151,6 +151,25 @@ public class mainMenuController : MonoBehaviour
 			mpPanel.SetActive(false);
 			break;
 		}
+	}
+
+	// the tower-room tutorial, then its first battle: the deck and the hired pacts it asks for.
+	void tutorial()
+	{
+		saveData.campaignProgress = 2;
+		int[] spell = new int[] { 9, 10, 11, 13, 15 };
+		int[] copies = new int[] { 4, 2, 2, 3, 2 };
+		for (int i = 0; i < spell.Length; i++)
+		{
+			saveData.spellOwned[spell[i]] = Mathf.Max(saveData.spellOwned[spell[i]], copies[i]);
+		}
+		saveData.pactRented[3] = saveData.pactRented[4] = saveData.pactRented[5] = saveData.pactRented[8] = saveData.pactRented[9] = 2;
+		saveData.currentBattle = new battleData();
+		saveData.currentBattle.mapName = "forestBattle2";
+		saveData.currentBattle.type = battleType.regular;
+		saveData.readyBattle(0, 1);
+		saveData.save();
+		transitScene.go("towerRoom");
 	}
 
 	void chooseClass(mageClass c)

@@ -43,7 +43,7 @@ public class mapAlertPanel : MonoBehaviour, dialogueCallback
 	// a press on the alert closes it
 	void OnPress(bool isPressed)
 	{
-		if (!isPressed)
+		if (!isPressed && alertText.gameObject.activeSelf)
 			next();
 	}
 

@@ -170,12 +170,16 @@ public static class saveData
 			d.Add(ints(deck[i].spellChosen));
 		}
 		json["deck"] = d;
-		JSONArray a = new JSONArray();
+		int[] eq = new int[6];
 		for (int i = 0; i < 6; i++)
 		{
-			a.Add(arti(equippedArti[i]));
+			if (equippedArti[i] != null && !artifacts.Contains(equippedArti[i]))
+			{
+				artifacts.Add(equippedArti[i]);	// an equipped artifact is owned
+			}
+			eq[i] = artifacts.IndexOf(equippedArti[i]);	// -1 none
 		}
-		json["arti"] = a;
+		json["arti"] = ints(eq);
 		JSONArray inv = new JSONArray();
 		for (int i = 0; i < artifacts.Count; i++)
 		{
@@ -246,17 +250,19 @@ public static class saveData
 		{
 			deck[i].spellChosen = toInts(json["deck"][i], 161);
 		}
-		equippedArti = new artifact[6];
-		for (int i = 0; i < 6; i++)
-		{
-			equippedArti[i] = arti(json["arti"][i]);
-		}
 		artifacts = new List<artifact>();
 		for (int i = 0; i < json["inv"].Count; i++)
 		{
 			artifacts.Add(arti(json["inv"][i]));
 		}
+		equippedArti = new artifact[6];
+		for (int i = 0; i < 6; i++)
+		{
+			int k = json["arti"][i].AsInt;
+			equippedArti[i] = k < 0 ? null : artifacts[k];
+		}
 		towerV3 = new Vector3(json["tower"][0].AsFloat, json["tower"][1].AsFloat, json["tower"][2].AsFloat);
+		menuMode = false;	// a loaded game starts on the map
 		quests = new List<quest>();
 		for (int i = 0; i < json["quests"].Count; i++)
 		{
@@ -331,30 +337,23 @@ public static class saveData
 		currentBattle.enemyTowerHP = 1350f + 150f * level;
 	}
 
-	// an artifact as [name, [type, arg]...]; none is an empty array.
+	// an artifact as [name, [type, arg]...].
 	static JSONArray arti(artifact a)
 	{
 		JSONArray j = new JSONArray();
-		if (a != null)
+		j.Add(new JSONData(a.name));
+		for (int k = 0; k < a.ability.Count; k++)
 		{
-			j.Add(new JSONData(a.name));
-			for (int k = 0; k < a.ability.Count; k++)
-			{
-				JSONArray one = new JSONArray();
-				one.Add(new JSONData((int)a.ability[k].type));
-				one.Add(new JSONData(a.ability[k].arg));
-				j.Add(one);
-			}
+			JSONArray one = new JSONArray();
+			one.Add(new JSONData((int)a.ability[k].type));
+			one.Add(new JSONData(a.ability[k].arg));
+			j.Add(one);
 		}
 		return j;
 	}
 
 	static artifact arti(JSONNode j)
 	{
-		if (j.Count == 0)
-		{
-			return null;
-		}
 		artifact a = new artifact();
 		a.name = j[0];
 		for (int k = 1; k < j.Count; k++)

@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The tower room's spells panel: the browser sprites (scrollbar) pick a spell, the +/- buttons add or drop one
 /// copy in the active deck (at most 4 of a spell, no more than owned, 50 in the deck), the deck list shows the deck.
+/// A drag on the panel scrolls the browser.
 /// </summary>
 public class spellSelector : MonoBehaviour
 {
@@ -26,8 +27,6 @@ public class spellSelector : MonoBehaviour
 	public void addSpell(bool add)
 	{
 		int[] chosen = saveData.deck[saveData.deckIdx].spellChosen;
-		if (selected == 0)
-			return;
 		if (add && chosen[selected] < 4 && chosen[selected] < saveData.spellOwned[selected] && total() < 50)
 			chosen[selected]++;
 		if (!add && chosen[selected] > 0)
@@ -35,11 +34,11 @@ public class spellSelector : MonoBehaviour
 		refresh();
 	}
 
-	// the browser scrolls by n spells
-	public void scroll(int n)
+	// a drag on the panel scrolls the browser one spell
+	void OnDrag(Vector2 delta)
 	{
 		for (int i = 0; i < browser.Length; i++)
-			browser[i].shiftSpell(n);
+			browser[i].shiftSpell(delta.x > 0 ? -1 : 1);
 	}
 
 	int total()

@@ -310,7 +310,7 @@ public static class BattleScenes
 		s.sprite_name = id == pactEnum.none ? name : pactDb.id[(int)id].sprite;
 		s.unit_name = id == pactEnum.none ? name : pactDb.id[(int)id].name;
 		s.creatureType = id == pactEnum.none ? creature_type.folk : (creature_type)pactDb.id[(int)id].race;
-		s.rot = s.base_rot = 1.5f;
+		s.rot = s.base_rot = 2.5f;
 		s.alert_range = 20;
 		s.ai_type = s.base_ai_type = ai.attacker;
 		p.AddComponent<NavMeshAgent>().speed = 4;
@@ -333,7 +333,7 @@ public static class BattleScenes
 			f.attack_range = 1.8f;
 			s.wpn[0] = w.AddComponent<weapon_script>();
 		}
-		s.wpn_dmg[0] = 4 + hp / 30;
+		s.wpn_dmg[0] = 2 + hp / 60;
 		s.wpn_dmgtype[0] = d_type.physical;
 		p.SetActive(false);
 		return p;

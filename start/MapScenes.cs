@@ -321,6 +321,7 @@ public static class MapScenes
 		}
 
 		GameObject spells = con.roomPanels[3].gameObject;
+		spells.AddComponent<BoxCollider>();
 		spellSelector sel = spells.AddComponent<spellSelector>();
 		sel.selectedLabel = label("Selected", spells, "");
 		sel.deckLabel = label("DeckCount", spells, "");

@@ -28,7 +28,15 @@ public static class SpellPrefabs
 		foreach (string n in new[] { "Lightshaft", "mist", "acidRain" })
 			make(n).AddComponent<chasePlayer>();
 		make("lightningStrike").AddComponent<lightningStrike>();
-		make("manaSeed").AddComponent<manaSeed>();
+		p = make("manaSeed");
+		manaSeed seed = p.AddComponent<manaSeed>();
+		string[] parts = { "Plant", "Seed", "Glow" };
+		for (int i = 0; i < 3; i++)
+		{
+			seed.obj[i] = new GameObject(parts[i]).transform;
+			seed.obj[i].parent = p.transform;
+		}
+		seed.obj[0].gameObject.SetActive(false);
 
 		shield<shieldFlame>("flameShield", spellEnum.flameShield, 6);
 		shield<shieldZettai>("AT_field", spellEnum.zettaiRyouiki, 6);
@@ -47,6 +55,27 @@ public static class SpellPrefabs
 		shield<shieldBladeStorm>("bladeStorm", spellEnum.bladeStorm, 0);
 		shield<stelaLonginus>("longinus", spellEnum.longinusStela, 0);
 		shield<stelaAegis>("aegis", spellEnum.aegisStela, 0);
+
+		// the units spells make: twin tower (15 life) and the simulacrum (5 life, repeats its master's spells)
+		EngineHost.RegisterPrefab("decoyTower", decoy("decoyTower", 1500));
+		p = decoy("decoyMage", 500);
+		dummySpellcasting sc = p.AddComponent<dummySpellcasting>();
+		for (int i = 0; i < 2; i++)
+		{
+			sc.wpn[i] = new GameObject("Hand" + i).transform;
+			sc.wpn[i].parent = p.transform;
+			sc.wpn[i].localPosition = new Vector3(0.5f - i, 1.5f, 0.5f);
+		}
+		EngineHost.RegisterPrefab("decoyMage", p);
+	}
+
+	static GameObject decoy(string name, float hp)
+	{
+		GameObject p = BattleScenes.Tower(name, 0);
+		statsController s = p.GetComponent<statsController>();
+		s.baseHP = s.max_hp = s.cur_hp = hp;
+		s.unit_name = name;
+		return p;
 	}
 
 	static GameObject make(string name)

@@ -23,13 +23,11 @@ public class MapTests
 		Assert.Equal("", TestGame.Cmd("press " + path));
 	}
 
-	// a new character (1000 coins) in slot 0, past the tutorials (progress 5); set(), then the world map as the saved
-	// game opens it
+	// a new character (1000 coins, progress 0) in slot 0; set(), then the world map as the saved game opens it
 	static void toMap(System.Action set = null)
 	{
 		newCharacter();
 		saveData.menuMode = saveData.wentIntoBattle = false;	// a new program starts outside a town and a battle
-		saveData.campaignProgress = 5;
 		if (set != null)
 			set();
 		saveData.save();
@@ -56,7 +54,7 @@ public class MapTests
 	static void travel(int town)
 	{
 		tap(MapScenes.townPosition(town));
-		TestGame.Cmd("wait 10");
+		TestGame.Cmd("wait 7");
 	}
 
 	// into town 0 (Ashlake: dojo, academy, tavern) from where the tower stands
@@ -218,13 +216,13 @@ public class MapTests
 		toMap(() => saveData.campaignProgress = 7);
 		Vector3 marker = Object.FindObjectOfType<mapLocation>().transform.position;
 		tap(marker);
-		TestGame.Cmd("wait 12");
+		TestGame.Cmd("wait 10");
 		Assert.Contains("UI/EventPlane/Title: Orc at Blackhall", show());
 		press("UI/EventPlane/Decline");
 		Assert.False(active("UI/EventPlane"));
 		Assert.Equal(MapScenes.townPosition(0), worldMapTower.tower.transform.position);
 		tap(marker);
-		TestGame.Cmd("wait 12");
+		TestGame.Cmd("wait 10");
 		press("UI/EventPlane/Accept");
 		TestGame.Cmd("wait 2");
 		Assert.True(active("TowerRoom"));

@@ -69,7 +69,6 @@ public class AndroidInventory
 public class AndroidInAppPurchaseManager
 {
 	public AndroidInventory inventory = new AndroidInventory();
-	List<string> products = new List<string>();
 	Dictionary<string, List<Action<CEvent>>> listeners = new Dictionary<string, List<Action<CEvent>>>();
 
 	// Test-only: the store's approval of a payment for that item, which nothing in the game may call.
@@ -80,7 +79,6 @@ public class AndroidInAppPurchaseManager
 
 	public void addProduct(string SKU)
 	{
-		products.Add(SKU);
 	}
 
 	public void addEventListener(string eventName, Action<CEvent> handler)

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-	public float alpha = 1f;
 	public GameObject cachedGameObject { get { return gameObject; } }
 }
 

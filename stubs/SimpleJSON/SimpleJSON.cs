@@ -11,48 +11,29 @@ namespace SimpleJSON
 		public virtual int Count { get { return 0; } }
 		public virtual JSONNode this[string key] { get { return new JSONNode(); } set { } }
 		public virtual JSONNode this[int index] { get { return new JSONNode(); } set { } }
-		public virtual IEnumerable<JSONNode> Childs { get { yield break; } }
 
 		public virtual void Add(string key, JSONNode item) { }
 		public void Add(JSONNode item) { Add(null, item); }
-		public virtual JSONNode Remove(string key) { return null; }
 
 		public int AsInt
 		{
-			get { return (int)AsDouble; }
+			get { return (int)Number(); }
 			set { SetNumber(value.ToString(CultureInfo.InvariantCulture)); }
 		}
 
 		public float AsFloat
 		{
-			get { return (float)AsDouble; }
+			get { return (float)Number(); }
 			set { SetNumber(value.ToString("R", CultureInfo.InvariantCulture)); }
 		}
 
-		public double AsDouble
+		double Number()
 		{
-			get
-			{
-				double d;
-				return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0;
-			}
-			set { SetNumber(value.ToString("R", CultureInfo.InvariantCulture)); }
+			double d;
+			return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0;
 		}
 
-		public bool AsBool
-		{
-			get
-			{
-				bool b;
-				return bool.TryParse(Value, out b) ? b : Value != "";
-			}
-			set { SetNumber(value ? "true" : "false"); }
-		}
-
-		public JSONArray AsArray { get { return this as JSONArray; } }
-		public JSONClass AsObject { get { return this as JSONClass; } }
-
-		// Sets a number or bool, written without quotes.
+		// Sets a number, written without quotes.
 		internal virtual void SetNumber(string v) { }
 
 		public override string ToString() { return "null"; }
@@ -173,7 +154,7 @@ namespace SimpleJSON
 		}
 	}
 
-	// A string, number or bool; numbers and bools set through AsInt/AsFloat/AsBool are written without quotes.
+	// A string or a number; numbers (set through AsInt/AsFloat or parsed unquoted) are written without quotes.
 	public class JSONData : JSONNode
 	{
 		string data;
@@ -182,7 +163,6 @@ namespace SimpleJSON
 		public JSONData(string aData) { data = aData; }
 		public JSONData(int aData) { AsInt = aData; }
 		public JSONData(float aData) { AsFloat = aData; }
-		public JSONData(bool aData) { AsBool = aData; }
 
 		public override string Value
 		{
@@ -200,16 +180,11 @@ namespace SimpleJSON
 		List<JSONNode> list = new List<JSONNode>();
 
 		public override int Count { get { return list.Count; } }
-		public override IEnumerable<JSONNode> Childs { get { return list; } }
 
 		public override JSONNode this[int index]
 		{
 			get { return index < list.Count ? list[index] : new JSONNode(); }
-			set
-			{
-				if (index < list.Count) list[index] = value;
-				else list.Add(value);
-			}
+			set { list[index] = value; }
 		}
 
 		public override void Add(string key, JSONNode item) { list.Add(item); }
@@ -228,7 +203,6 @@ namespace SimpleJSON
 		Dictionary<string, JSONNode> dict = new Dictionary<string, JSONNode>();
 
 		public override int Count { get { return keys.Count; } }
-		public override IEnumerable<JSONNode> Childs { get { foreach (string k in keys) yield return dict[k]; } }
 
 		public override JSONNode this[string key]
 		{
@@ -236,26 +210,10 @@ namespace SimpleJSON
 			set { Add(key, value); }
 		}
 
-		public override JSONNode this[int index]
-		{
-			get { return dict[keys[index]]; }
-			set { dict[keys[index]] = value; }
-		}
-
 		public override void Add(string key, JSONNode item)
 		{
-			if (key == null) key = keys.Count.ToString();
 			if (!dict.ContainsKey(key)) keys.Add(key);
 			dict[key] = item;
-		}
-
-		public override JSONNode Remove(string key)
-		{
-			if (!dict.ContainsKey(key)) return null;
-			JSONNode n = dict[key];
-			keys.Remove(key);
-			dict.Remove(key);
-			return n;
 		}
 
 		public override string ToString()
@@ -281,10 +239,5 @@ namespace SimpleJSON
 		}
 
 		internal override void SetNumber(string v) { parent.Add(key, new JSONData(v) { quoted = false }); }
-	}
-
-	public static class JSON
-	{
-		public static JSONNode Parse(string aJSON) { return JSONNode.Parse(aJSON); }
 	}
 }

@@ -11,20 +11,13 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; } = -1;
-		public static int levelCount { get { return EngineHost.sceneOrder.Count; } }
 		public static bool isLoadingLevel { get { return EngineHost.isLoading; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static string persistentDataPath { get { return Environment.CurrentDirectory; } }
-		public static string dataPath { get { return Environment.CurrentDirectory; } }
-		public static string temporaryCachePath { get { return System.IO.Path.GetTempPath(); } }
-		public static string version { get { return "1.0"; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
-		public static bool quitting { get; private set; }
 
 		public static void LoadLevel(string name) { EngineHost.LoadScene(name); }
 		public static void LoadLevel(int index) { EngineHost.LoadScene(EngineHost.sceneOrder[index]); }
@@ -32,9 +25,8 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(int index) { return EngineHost.LoadAsync(EngineHost.sceneOrder[index], false); }
 		public static void LoadLevelAdditive(string name) { EngineHost.LoadAsync(name, true); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineHost.LoadAsync(name, true); }
-		public static void Quit() { quitting = true; Debug.Log("Application.Quit"); }
+		public static void Quit() { Debug.Log("Application.Quit"); }
 		public static void OpenURL(string url) { }
-		public static bool CanStreamedLevelBeLoaded(string name) { return EngineHost.scenes.ContainsKey(name); }
 	}
 
 	public static class Resources
@@ -54,10 +46,6 @@ namespace UnityEngine
 			else { o = (Object)Activator.CreateInstance(type, true); o.name = name; }
 			return cache[(path, type)] = o;
 		}
-		public static Object[] LoadAll(string path) { return new Object[0]; }
-		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
-		public static void UnloadAsset(Object asset) { }
 	}
 
 	public static class SystemInfo
@@ -70,15 +58,10 @@ namespace UnityEngine
 					return Convert.ToHexString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
 			}
 		}
-		public static string deviceModel { get { return "stand-in"; } }
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get { return 2048; } }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { Console.WriteLine(message ?? "Null"); }
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
@@ -87,6 +70,5 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 		public static void LogException(Exception e, Object context) { LogException(e); }
-		public static void Break() { }
 	}
 }

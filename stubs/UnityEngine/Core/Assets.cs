@@ -12,10 +12,6 @@ namespace UnityEngine
 	{
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public void SetPixel(int x, int y, Color c) { }
-		public Color GetPixel(int x, int y) { return Color.white; }
-		public void Apply() { }
-		public bool LoadImage(byte[] data) { return false; }
 	}
 
 	public class Shader : Object
@@ -27,27 +23,15 @@ namespace UnityEngine
 	{
 		public Shader shader;
 		public Color color = Color.white;
-		public Texture mainTexture;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
-		public int renderQueue;
 		Dictionary<string, object> props = new Dictionary<string, object>();
 
 		public Material() { }
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source)
-		{
-			name = source.name; shader = source.shader; color = source.color; mainTexture = source.mainTexture;
-			props = new Dictionary<string, object>(source.props);
-		}
+		public Material(Material source) { name = source.name; shader = source.shader; color = source.color; props = new Dictionary<string, object>(source.props); }
 		public void SetColor(string name, Color value) { if (name == "_Color") color = value; props[name] = value; }
-		public Color GetColor(string name) { return props.TryGetValue(name, out object v) ? (Color)v : color; }
 		public void SetVector(string name, Vector4 value) { props[name] = value; }
-		public Vector4 GetVector(string name) { return props.TryGetValue(name, out object v) ? (Vector4)v : new Vector4(0, 0, 0, 0); }
 		public void SetFloat(string name, float value) { props[name] = value; }
 		public float GetFloat(string name) { return props.TryGetValue(name, out object v) ? (float)v : 0f; }
-		public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; props[name] = value; }
-		public Texture GetTexture(string name) { return props.TryGetValue(name, out object v) ? (Texture)v : mainTexture; }
-		public bool HasProperty(string name) { return true; }
 	}
 
 	public class AudioClip : Object
@@ -62,6 +46,5 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text = "";
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 }

@@ -32,17 +32,14 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type) { return transform.Tree(false).Select(t => t.gameObject.GetComponent(type)).FirstOrDefault(c => c != null); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.Tree(includeInactive).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray(); }
-		public T GetComponentInParent<T>() { return GetComponentsInParent<T>().FirstOrDefault(); }
-		public T[] GetComponentsInParent<T>()
+		public T GetComponentInParent<T>()
 		{
-			var list = new List<T>();
-			for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
+			for (Transform t = transform; t != null; t = t.parent) if (t.gameObject.GetComponent(typeof(T)) is T c) return c;
+			return default(T);
 		}
 		public bool CompareTag(string t) { return go.tag == t; }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessageUpwards(methodName, value, options); }
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, value, options); }
 	}
 
@@ -65,8 +62,6 @@ namespace UnityEngine
 		internal class InvokeEntry { public string method; public float time, repeat; }
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		public bool useGUILayout { get; set; }
-		public static void print(object message) { Debug.Log(message); }
 
 		// finds an instance method (private ones of base classes too) with at most one parameter
 		internal static MethodInfo FindMethod(Type type, string name)
@@ -101,7 +96,6 @@ namespace UnityEngine
 			var en = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return StartCoroutine(en, methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		Coroutine StartCoroutine(IEnumerator routine, string methodName)
 		{
 			var co = new Coroutine { owner = this, methodName = methodName, root = routine };

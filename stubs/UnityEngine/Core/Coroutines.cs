@@ -14,14 +14,11 @@ namespace UnityEngine
 	}
 
 	public class WaitForFixedUpdate : YieldInstruction { }
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	// no network: every request ends at once with an error
@@ -34,11 +31,8 @@ namespace UnityEngine
 		public float progress { get { return 1f; } }
 		public string error { get { return "Could not resolve host: no network"; } }
 		public string text { get { return ""; } }
-		public byte[] bytes { get { return new byte[0]; } }
-		public Texture2D texture { get { return new Texture2D(1, 1); } }
 		public void Dispose() { }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 	}
 
 	public sealed class Coroutine : YieldInstruction

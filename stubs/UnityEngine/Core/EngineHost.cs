@@ -59,7 +59,6 @@ namespace UnityEngine
 				foreach (var g in SceneObjects.Where(g => g.transform.parent == null && !g.persistent)) DestroyNow(g);
 			Application.loadedLevelName = name;
 			Application.loadedLevel = sceneOrder.IndexOf(name);
-			Time.levelLoadTime = Time.time;
 			building++;
 			try { build(); }
 			catch (Exception e) { Debug.LogException(e); }
@@ -167,7 +166,7 @@ namespace UnityEngine
 			allObjects.Clear(); destroyQueue.Clear(); timedDestroys.Clear(); pendingLoads.Clear();
 			scenes.Clear(); sceneOrder.Clear(); prefabs.Clear(); Resources.cache.Clear();
 			building = scriptDepth = 0; inFrame = false;
-			Time.time = Time.realtimeSinceStartup = Time.levelLoadTime = 0; Time.deltaTime = FrameTime; Time.frameCount = 0; Time.timeScale = 1;
+			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = FrameTime; Time.frameCount = 0; Time.timeScale = 1;
 			Application.loadedLevelName = ""; Application.loadedLevel = -1;
 			Input.EngineReset();
 		}

@@ -41,7 +41,6 @@ namespace UnityEngine
 			activeSelf = value;
 			EngineHost.Refresh(this);
 		}
-		public void SetActiveRecursively(bool value) { foreach (var t in trans.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(value); }
 		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -74,7 +73,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() { return trans.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return trans.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return trans.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>() { return trans.GetComponentsInParent<T>(); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -84,10 +82,6 @@ namespace UnityEngine
 			bool got = false;
 			foreach (var c in components.ToList()) if (c is MonoBehaviour mb && !mb.destroyed) got |= mb.Message(methodName, value);
 			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = trans; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }

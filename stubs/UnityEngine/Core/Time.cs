@@ -9,11 +9,6 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
-		public static float fixedTime { get { return time; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static bool inFixedTimeStep { get; internal set; }
-		internal static float levelLoadTime;
 	}
 }
