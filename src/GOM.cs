@@ -348,6 +348,7 @@ public class GOM : MonoBehaviour
         }
         catch
         {}
+        multiplayer = false;
         
         Destroy(thisGom.gameObject);
     }
@@ -904,6 +905,7 @@ public class GOM : MonoBehaviour
             (Resources.Load(prefab), position, rotation);
         PhotonView pv = tempGO.AddComponent<PhotonView>();
         pv.viewID = vID;
+        tempGO.GetComponent<shieldScript>().netCopy = true;
         
         if (hF == -1)
         {

@@ -785,7 +785,7 @@ public class ai_base : MonoBehaviour
 				}
 			}
 		}
-		// Units of type attacker or later in the ai enum also scan their own faction's units,
+		// Units of type frenzied or later in the ai enum also scan their own faction's units,
 		// keeping those attackable() accepts.
 		if(stats.ai_type >= ai.frenzied)
 		{
@@ -832,7 +832,7 @@ public class ai_base : MonoBehaviour
 		target = null; //reset target
 		if(stats.last_attacker != null && stats.last_attacker.attackable(stats))
 		{
-			// Units of type before attacker do not strike back at attackers from their own
+			// Units of type before frenzied do not strike back at attackers from their own
 			// faction.
 			if(stats.ai_type < ai.frenzied && stats.last_attacker.faction == stats.faction)
 			{

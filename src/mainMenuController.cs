@@ -30,6 +30,10 @@ public class mainMenuController : MonoBehaviour
 	void Awake()
 	{
 		thisCon = this;
+		if (GOM.thisGom != null)
+		{
+			GOM.disconn();	// back from a duel
+		}
 		GOM.multiplayer = false;
 		optionLabel.text = "Server: " + saveData.server.ToString();
 		showChoice();

@@ -345,7 +345,7 @@ public class missileDebuffAura : missileScript, IBuffEvent
 		} else {
 			health=other.transform.root.GetComponent<statsController>();
 			// Same-faction units are skipped only when both the caster and the hit unit are below
-			// RETREAT.
+			// frenzied.
 			if(health != null && health.faction==caster.faction && caster.ai_type<ai.frenzied && health.ai_type<ai.frenzied) return;
 			if(health!=null){
 				takeEffect();

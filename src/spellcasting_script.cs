@@ -1387,6 +1387,7 @@ public class spellcasting_script : MonoBehaviour {
 			animator.SetBool(flying, false);
 			shifted = false;
 			shiftFly = false;
+			shiftedReady = false;
 			stats.rooted = false;
 		}
 		yield return null;

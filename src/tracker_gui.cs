@@ -127,8 +127,8 @@ public class tracker_gui : MonoBehaviour
 				statsController s = unitStats[i];
 				if(s == null || s.dead || !s.gameObject.activeInHierarchy) continue;
 				Vector3 v = s.transform.position + Vector3.up - ray.origin;
-				float d = Vector3.Cross(ray.direction, v).sqrMagnitude;
-				if(d < bestDist)
+				float d = Vector3.Cross(ray.direction.normalized, v).sqrMagnitude;
+				if(d < bestDist && Vector3.Dot(ray.direction, v) > 0)
 				{
 					bestDist = d;
 					best = i;

@@ -2,6 +2,7 @@
 // battle-marker prefabs ("mapBattle", "mapBattleQ"), as the editor would have built them. Paths start at "UI/",
 // "WorldMap/", "Town/" and "TowerRoom/".
 using UnityEngine;
+using static SceneParts;
 
 public static class MapScenes
 {
@@ -373,29 +374,5 @@ public static class MapScenes
 		d.text = label("Text", box, "");
 		box.SetActive(false);
 		return d;
-	}
-
-	static GameObject obj(string name, GameObject parent)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static UILabel label(string name, GameObject parent, string text)
-	{
-		UILabel l = obj(name, parent).AddComponent<UILabel>();
-		l.text = text;
-		return l;
-	}
-
-	// a pressable sprite with its caption in a child label
-	static GameObject sprite(string name, GameObject parent, string caption)
-	{
-		GameObject go = obj(name, parent);
-		go.AddComponent<UISprite>();
-		if (caption != null)
-			label("Label", go, caption);
-		return go;
 	}
 }

@@ -1,6 +1,7 @@
 // The "mainMenu" scene, as the editor would have built it: the menu with its 21 buttons, the save-slot panel,
 // the new-character, tutorial, duel and store panels, iapController. Paths (for `press`) start at "Menu/".
 using UnityEngine;
+using static SceneParts;
 
 public static class MenuScene
 {
@@ -97,32 +98,6 @@ public static class MenuScene
 		menu.storePanel.SetActive(false);
 
 		root.SetActive(true);
-	}
-
-	static GameObject obj(string name, GameObject parent)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static UILabel label(string name, GameObject parent, string text)
-	{
-		UILabel l = obj(name, parent).AddComponent<UILabel>();
-		l.text = text;
-		return l;
-	}
-
-	// a pressable sprite with its caption in a child label.
-	static GameObject sprite(string name, GameObject parent, string caption)
-	{
-		GameObject go = obj(name, parent);
-		go.AddComponent<UISprite>();
-		if (caption != null)
-		{
-			label("Label", go, caption);
-		}
-		return go;
 	}
 
 	static GameObject button(string name, GameObject parent, menuButt type, string caption)

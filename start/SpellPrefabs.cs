@@ -12,7 +12,7 @@ public static class SpellPrefabs
 		debuffMissile("auraDrill", missileEffect.auraDrill, true, 125);
 		debuffMissile("peaShot", missileEffect.antiOutsider, true, 45);
 		debuffMissile("vOrb", missileEffect.vitriolicOrb, false, 0);
-		make("slingMissile").AddComponent<slingMissile>();
+		make("slingMissile").AddComponent<slingMissile>().explodeSound = new[] { "explosion" };
 		make("soulTrapped").AddComponent<homingOrb>().effect = homingEffect.manaRefill;
 		GameObject p = make("disintegrateBeam");
 		p.AddComponent<LineRenderer>();
@@ -45,14 +45,14 @@ public static class SpellPrefabs
 		shield<shieldManaShell>("manaShell", spellEnum.manaShell, 5);
 		shield<shieldDampening>("dpField", spellEnum.dampeningField, 6);
 		shield<shieldCoP>("CoP", spellEnum.circleOfProtection, 5);
-		shield<shieldHaven>("haven", spellEnum.haven, 0);
-		shield<shieldHealingSigil>("healSigil", spellEnum.healingSigil, 0);
-		shield<shieldBadBreath>("badBreath", spellEnum.badBreath, 0);
+		shield<shieldHaven>("haven", spellEnum.haven, 6);
+		shield<shieldHealingSigil>("healSigil", spellEnum.healingSigil, 6);
+		shield<shieldBadBreath>("badBreath", spellEnum.badBreath, 8);
 		shield<shieldReality>("realityBubble", spellEnum.realityBubble, 6);
-		shield<shieldWaterfall>("waterWall", spellEnum.waterWall, 5);
-		shield<shieldSpear>("wallOfSpears", spellEnum.wallOfSpears, 5);
-		shield<shieldEruption>("eruption", spellEnum.eruption, 0);
-		shield<shieldBladeStorm>("bladeStorm", spellEnum.bladeStorm, 0);
+		wall(shield<shieldWaterfall>("waterWall", spellEnum.waterWall, 0));
+		wall(shield<shieldSpear>("wallOfSpears", spellEnum.wallOfSpears, 0));
+		shield<shieldEruption>("eruption", spellEnum.eruption, 5);
+		shield<shieldBladeStorm>("bladeStorm", spellEnum.bladeStorm, 4);
 		shield<stelaLonginus>("longinus", spellEnum.longinusStela, 0);
 		shield<stelaAegis>("aegis", spellEnum.aegisStela, 0);
 
@@ -93,13 +93,21 @@ public static class SpellPrefabs
 		m.dispelPower = dispelPower;
 	}
 
-	// a shield: its strength is the spell's mana cost; a barrier (radius > 0) is a sphere on the shield layer 15
-	static void shield<T>(string name, spellEnum spell, float radius) where T : shieldScript
+	// a shield, on the shield layer 15: its strength is the spell's mana cost; its area a sphere (radius > 0)
+	static GameObject shield<T>(string name, spellEnum spell, float radius) where T : shieldScript
 	{
 		GameObject p = make(name);
 		p.AddComponent<T>().shieldMP = spell.spellMP();
-		if (radius <= 0) return;
 		p.layer = 15;
-		p.AddComponent<SphereCollider>().radius = radius;
+		if (radius > 0) p.AddComponent<SphereCollider>().radius = radius;
+		return p;
+	}
+
+	// a wall across the caster's front
+	static void wall(GameObject p)
+	{
+		BoxCollider box = p.AddComponent<BoxCollider>();
+		box.size = new Vector3(10, 4, 1);
+		box.center = new Vector3(0, 2, 0);
 	}
 }

@@ -20,9 +20,12 @@ namespace UnityEngine
 		static string prefsFile;
 
 		public static void RegisterScene(string name, Action build) { if (!scenes.ContainsKey(name)) sceneOrder.Add(name); scenes[name] = build; }
-		public static GameObject NewPrefab(string name) { var g = new GameObject(name); g.asset = true; return g; }
+		public static GameObject NewPrefab(string name) { var g = new GameObject(name); g.asset = true; sceneCache = null; return g; }
 		public static void RegisterPrefab(string name, GameObject prefab) { prefabs[name] = prefab; }
-		public static IEnumerable<GameObject> SceneObjects { get { return allObjects.Where(g => !g.destroyed && !g.isAsset).ToList(); } }
+		public static IEnumerable<GameObject> SceneObjects { get { return Scene(); } }
+		// cached until an object is created, destroyed or moved (a new list each time, so callers may go on enumerating)
+		internal static List<GameObject> sceneCache;
+		internal static List<GameObject> Scene() { return sceneCache ?? (sceneCache = allObjects.Where(g => !g.destroyed && !g.isAsset).ToList()); }
 		internal static bool isLoading { get { return pendingLoads.Count > 0; } }
 
 		public static string PathOf(GameObject go)
@@ -99,6 +102,7 @@ namespace UnityEngine
 				foreach (var t in tree) t.gameObject.destroyed = true;
 				if (g.transform.parent != null) g.transform.parent.children.RemoveAll(x => ReferenceEquals(x, g.transform));
 				allObjects.RemoveAll(x => x.destroyed);
+				sceneCache = null;
 			}
 			else if (obj is Component c)
 			{
@@ -127,7 +131,8 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += FrameTime;
-			var comps = allObjects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).ToList();
+			var scene = Scene();
+			var comps = scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
 			var mbs = comps.OfType<MonoBehaviour>().ToList();
 			foreach (var mb in mbs) if (mb.isLiveInScene && !mb.started) { mb.started = true; mb.Message("Start"); }
 			foreach (var mb in mbs) if (mb.isLiveInScene && mb.started) mb.Message("Update");
@@ -136,8 +141,8 @@ namespace UnityEngine
 					try { c.EngineUpdate(Time.deltaTime); }
 					catch (Exception e) { Debug.LogException(e); }
 			foreach (var mb in mbs) if (!mb.destroyed) foreach (var co in mb.routines.ToList()) co.Step(false);
-			foreach (var mb in allObjects.Where(g => !g.destroyed && !g.isAsset).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
-				if (!mb.destroyed && mb.invokes.Count > 0) mb.RunInvokes();
+			foreach (var mb in scene.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(m => m.invokes.Count > 0).ToList())
+				if (!mb.destroyed) mb.RunInvokes();
 			foreach (var mb in mbs) if (mb.isLiveInScene && mb.started) mb.Message("LateUpdate");
 			Time.inFixedTimeStep = true;
 			foreach (var mb in mbs) if (mb.isLiveInScene && mb.started) mb.Message("FixedUpdate");
@@ -163,7 +168,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (var g in allObjects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-			allObjects.Clear(); destroyQueue.Clear(); timedDestroys.Clear(); pendingLoads.Clear();
+			allObjects.Clear(); sceneCache = null; destroyQueue.Clear(); timedDestroys.Clear(); pendingLoads.Clear();
 			scenes.Clear(); sceneOrder.Clear(); prefabs.Clear(); Resources.cache.Clear();
 			building = scriptDepth = 0; inFrame = false;
 			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = FrameTime; Time.frameCount = 0; Time.timeScale = 1;

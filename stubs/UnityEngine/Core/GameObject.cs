@@ -24,6 +24,7 @@ namespace UnityEngine
 			trans.gameObject = this;
 			components.Add(trans);
 			EngineHost.allObjects.Add(this);
+			EngineHost.sceneCache = null;
 			foreach (var t in types) AddComponent(t);
 		}
 

@@ -28,6 +28,7 @@ namespace UnityEngine
 			if (parentT != null) parentT.children.Remove(this);
 			parentT = p;
 			if (p != null) p.children.Add(this);
+			EngineHost.sceneCache = null;
 			if (worldPositionStays)
 			{
 				position = pos; rotation = rot;
