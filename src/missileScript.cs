@@ -38,6 +38,7 @@ public class missileScript : MonoBehaviour
 	protected Transform myTrans;
 	// the last collider the missile flew through (a shield that let it pass, an own unit)
 	Collider passed;
+	Vector3 arcStart;
 
 	protected virtual void Awake()
 	{
@@ -90,6 +91,7 @@ public class missileScript : MonoBehaviour
 	protected virtual void FixedUpdate()
 	{
 		if (!tracking) return;
+		if (ElapsedTime == 0) arcStart = myTrans.position;
 		ElapsedTime += Time.deltaTime;
 		if (ElapsedTime > Life)
 		{
@@ -137,11 +139,14 @@ public class missileScript : MonoBehaviour
 			}
 			targetPos = aim;
 		}
-		// an arc bends down towards the target point, faster with a larger qg
+		// an arc: a parabola from the launch point, leaving at 40 degrees, down onto the target point
 		if (type == missileType.arc)
 		{
-			rotation = Quaternion.LookRotation(targetPos - myTrans.position);
-			myTrans.rotation = Quaternion.Slerp(myTrans.rotation, rotation, Mathf.Min(1f, Time.deltaTime*(2f + qg*0.05f)));
+			Vector3 ahead = targetPos - myTrans.position, done = myTrans.position - arcStart;
+			ahead.y = done.y = 0;
+			float d = Mathf.Max(0.01f, done.magnitude + ahead.magnitude), x = done.magnitude/d, rise = targetPos.y - arcStart.y;
+			float slope = rise/d + (0.84f*d - rise)*(1 - 2*x)/d;
+			myTrans.rotation = Quaternion.LookRotation(ahead.normalized + Vector3.up*slope);
 		}
 	}
 

@@ -306,7 +306,7 @@ public class tracker_gui : MonoBehaviour
 		yield return new WaitForSeconds(s.respawnTime);
 		respawning.Remove(s);
 		if(ended || s == null || !s.dead) yield break;
-		Transform spawn = (f == 0) != reversed() ? startingPosition.p2SpawnPoint[p - 2] : startingPosition.p1SpawnPoint[p - 2];
+		Transform spawn = (f == 0) == reversed() ? startingPosition.p2SpawnPoint[p - 2] : startingPosition.p1SpawnPoint[p - 2];
 		s.transform.position = spawn.position;
 		s.transform.rotation = spawn.rotation;
 		s.gameObject.SetActive(true);

@@ -4,6 +4,7 @@
 // The two sides face each other along z: faction 0 at z -30 (its tower at -40), faction 1 at z 30 (tower at 40).
 using UnityEngine;
 using System.Collections.Generic;
+using static SceneParts;
 
 public static class BattleScenes
 {
@@ -121,6 +122,7 @@ public static class BattleScenes
 			t.spellCast[i] = obj("Cast", s).AddComponent<UISprite>();
 			t.spellCast[i].enabled = false;
 			t.manaSprite[i] = mana("Mana" + i, hud);
+			t.manaSprite[i].gameObject.AddComponent<manaButton>().slot = i;
 			t.foeManaSprite[i] = mana("FoeMana" + i, hud);
 		}
 		string[] feat = { "CircleFeat", "PactFeat", "SpellFeat" };
@@ -356,19 +358,5 @@ public static class BattleScenes
 		t.position = pos;
 		t.rotation = Quaternion.Euler(0, yaw, 0);
 		return t;
-	}
-
-	static GameObject obj(string name, GameObject parent)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static UILabel label(string name, GameObject parent, string text)
-	{
-		UILabel l = obj(name, parent).AddComponent<UILabel>();
-		l.text = text;
-		return l;
 	}
 }

@@ -1,6 +1,7 @@
 // The spell effect prefabs: the objects spells instantiate and then read (missiles, beams, strikes, effects that
 // follow a unit, shields, banners). Art is blank; each holds the component the code fetches and its editor values.
 using UnityEngine;
+using static SceneParts;
 
 public static class SpellPrefabs
 {
@@ -32,10 +33,7 @@ public static class SpellPrefabs
 		manaSeed seed = p.AddComponent<manaSeed>();
 		string[] parts = { "Plant", "Seed", "Glow" };
 		for (int i = 0; i < 3; i++)
-		{
-			seed.obj[i] = new GameObject(parts[i]).transform;
-			seed.obj[i].parent = p.transform;
-		}
+			seed.obj[i] = obj(parts[i], p).transform;
 		seed.obj[0].gameObject.SetActive(false);
 
 		shield<shieldFlame>("flameShield", spellEnum.flameShield, 6);
@@ -62,8 +60,7 @@ public static class SpellPrefabs
 		dummySpellcasting sc = p.AddComponent<dummySpellcasting>();
 		for (int i = 0; i < 2; i++)
 		{
-			sc.wpn[i] = new GameObject("Hand" + i).transform;
-			sc.wpn[i].parent = p.transform;
+			sc.wpn[i] = obj("Hand" + i, p).transform;
 			sc.wpn[i].localPosition = new Vector3(0.5f - i, 1.5f, 0.5f);
 		}
 		EngineHost.RegisterPrefab("decoyMage", p);

@@ -26,9 +26,9 @@ public class BattleTests
 	static spellcasting_script player { get { return tracker_gui.tracker.playerscript; } }
 	static statsController unit(int faction, int position) { return tracker_gui.unitStats[faction * 40 + position * 5]; }
 
-	// a new character with a fire mana vault, a deck of fireboltsi and six pacts, into the tower room by the
+	// a new character with a fire mana vault, a deck of firebolts and infernos, six pacts, into the tower room by the
 	// campaign's Blackhall marker (a quest battle) or by an ambush, then Ready: the battle as the player sees it
-	static void toBattle(bool quest = true)
+	internal static void toBattle(bool quest = false)
 	{
 		TestGame.Start();
 		press("Menu/SaveSlots/Slot0");
@@ -48,15 +48,13 @@ public class BattleTests
 		wait(0.1f);
 		if(quest)
 		{
-			Vector3 s = Camera.main.WorldToScreenPoint(Object.FindObjectOfType<mapLocation>().transform.position);
-			TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
+			tapGround(Object.FindObjectOfType<mapLocation>().transform.position);
 			wait(12);
 		}
 		else
 		{
 			saveData.encounterRate = 1;
-			Vector3 s = Camera.main.WorldToScreenPoint(MapScenes.townPosition(1));
-			TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
+			tapGround(MapScenes.townPosition(1));
 			wait(10);
 		}
 		press("UI/EventPlane/Accept");
@@ -65,14 +63,161 @@ public class BattleTests
 		wait(6);
 	}
 
+	// the hand slot holding that spell
+	static int slot(spellEnum id)
+	{
+		return System.Array.IndexOf(player._hand, id);
+	}
+
+	static void tapGround(Vector3 point)
+	{
+		Vector3 s = Camera.main.WorldToScreenPoint(point);
+		TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
+	}
+
+	static string message()
+	{
+		return tracker_gui.tracker.messageLabel.text;
+	}
+
 	[Fact]
 	public void ReadyStartsTheBattle()
 	{
+		toBattle(true);
+		for(int f = 0; f < 2; f++)
+			for(int p = 0; p < 2; p++)
+				Assert.False(unit(f, p).dead);
+		string s = show();
+		for(int i = 0; i < 5; i++)
+			Assert.Matches("HUD/Spell" + i + "/Name: (Firebolt|Inferno)", s);
+		Assert.Contains(Hud + "Team1/Unit1/HP: " + unit(1, 1).unit_name + " 100%", s);
+		float mana = player.cur_mp[0];
+		wait(3);
+		Assert.True(player.cur_mp[0] > mana);
+		Assert.Contains(Hud + "Mana0/Amount: " + (int)player.cur_mp[0] + "/20", show());
+	}
+
+	[Fact]
+	public void CastFromTheHandOnASelectedEnemy()
+	{
 		toBattle();
-		System.Console.WriteLine(show());
-		Assert.NotNull(unit(0, 0));
-		Assert.NotNull(unit(0, 1));
-		Assert.NotNull(unit(1, 0));
-		Assert.NotNull(unit(1, 1));
+		int i = slot(spellEnum.firebolt);
+		press(Hud + "Spell" + i);
+		Assert.Equal("Firebolt requires 20 fire mana to cast.", message());
+		wait(20);
+		press(Hud + "Spell" + i);
+		Assert.Equal("Please select a target other than yourself.", message());
+		press(Hud + "Team1/Unit0");
+		Assert.Equal(new int[] { 1, 0 }, tracker_gui.tracker.unitSelected);
+		press(Hud + "Spell" + i);
+		wait(3);
+		Assert.True(player.cur_mp[0] < 10);
+		Assert.True(unit(1, 0).cur_hp < unit(1, 0).max_hp);
+		Assert.True(player.CDtimer[i] > 0);	// a new card charging in its place
+	}
+
+	[Fact]
+	public void SummonedPactAppearsAndFights()
+	{
+		toBattle();
+		int summons = 0;
+		tracker_gui.summonEvent += (f, p) => summons += f == 0 ? 1 : 0;
+		wait(20);
+		press(Hud + "Team0/Unit2");
+		Assert.Equal("Summoning: Orc...", message());
+		wait(3);
+		statsController orc = unit(0, 2);
+		Assert.False(orc.dead);
+		Assert.True(orc.gameObject.activeInHierarchy);
+		Assert.Equal(1, summons);
+		Assert.Contains(Hud + "Team0/Unit2/HP: Orc", show());
+		float z = orc.transform.position.z;
+		wait(15);
+		Assert.True(orc.transform.position.z > z + 5 || orc.cur_hp < orc.max_hp);
+	}
+
+	[Fact]
+	public void ManaCircleRaisesTheCapAndRefusesOneTooClose()
+	{
+		toBattle();
+		press(Hud + "CircleFeat");
+		wait(1);
+		press(Hud + "Spell0");
+		wait(2);
+		Assert.Equal(40f, player.max_mp[0]);
+		Assert.Equal(0, player.boostedElement);
+		wait(21);
+		press(Hud + "CircleFeat");
+		Assert.StartsWith("too close.", message());
+		Assert.Single(player.manaCirlceList);
+		Transform m = unit(0, 1).transform;
+		tapGround(m.position + m.forward * 15 + m.right * 20);
+		wait(8);	// the mage walks to the tapped ground, out of the first circle
+		Assert.Equal(-1, player.boostedElement);
+		press(Hud + "CircleFeat");
+		wait(1);
+		press(Hud + "Spell0");
+		wait(2);
+		Assert.Equal(2, player.manaCirlceList.Count);
+		Assert.Equal(60f, player.max_mp[0]);
+		tapGround(m.position + m.right * 10);
+		wait(3);
+		Assert.Equal(-1, player.boostedElement);
+		press(Hud + "Mana0");	// back to the nearest fire circle
+		wait(3);
+		Assert.Equal(0, player.boostedElement);
+	}
+
+	[Fact]
+	public void PactAndSpellBoostFeats()
+	{
+		toBattle();
+		press(Hud + "SpellFeat");
+		wait(0.5f);
+		Assert.True(player.spellBoosted);
+		press(Hud + "SpellFeat");
+		wait(0.5f);
+		Assert.False(player.spellBoosted);
+		press(Hud + "PactFeat");
+		Assert.True(player.pactBoosted);
+		Vector3 altar = player.pactAltar.transform.position;
+		wait(20);
+		press(Hud + "Team0/Unit2");
+		wait(1.1f);
+		Assert.True(Vector3.Distance(unit(0, 2).transform.position, altar) < 5);
+		wait(2);
+		Assert.False(player.pactBoosted);
+		Assert.False(tracker_gui.tracker.featButton[1].ready);
+	}
+
+	[Fact]
+	public void EnemyTowerFallsBattleWonRewardSavedMapShown()
+	{
+		toBattle(true);
+		int gold = saveData.gold, xp = saveData.xp;
+		quest q = saveData.currentBattleQuest;
+		unit(1, 0).take_damage(d_type.physical, 100000f);
+		wait(1);
+		Assert.Contains(Hud + "Result: Victory! Reward: " + q.gold + " coins, " + q.xp + " experience.", show());
+		wait(6);
+		Assert.Null(tracker_gui.tracker);
+		Assert.True(EngineHost.FindByPath("UI/UIPlane").activeInHierarchy);
+		Assert.Equal(xp + q.xp, saveData.xp);
+		saveData.gold = 0;
+		saveData.load();
+		Assert.Equal(gold + q.gold, saveData.gold);
+	}
+
+	[Fact]
+	public void PlayerMageFallsBattleLostMapShown()
+	{
+		toBattle();
+		int gold = saveData.gold;
+		unit(0, 1).take_damage(d_type.physical, 100000f);
+		wait(1);
+		Assert.Contains(Hud + "Result: Defeat...", show());
+		wait(6);
+		Assert.True(EngineHost.FindByPath("UI/UIPlane").activeInHierarchy);
+		Assert.Equal(gold, saveData.gold);
 	}
 }

@@ -21,32 +21,10 @@ public class SpellTests
 	static spellcasting_script player { get { return tracker_gui.tracker.playerscript; } }
 	static statsController unit(int faction, int position) { return tracker_gui.unitStats[faction * 40 + position * 5]; }
 
-	// a new character with a fire mana vault and fire pacts (orc and goblin are folk, tiger a beast), through the
-	// campaign's quest marker and the tower room into the battle; the enemy mage is kept from casting
+	// the campaign's quest battle (BattleTests), the enemy mage kept from casting
 	static void toBattle()
 	{
-		TestGame.Start();
-		press("Menu/SaveSlots/Slot0");
-		press("Menu/Name");
-		press("Menu/NewCharacter/Create");
-		saveData.menuMode = saveData.wentIntoBattle = false;
-		saveData.campaignProgress = 7;
-		artifact vault = new artifact();
-		vault.ability.Add(new artifactAbility(artiAbilityType.enableFire, 100f));
-		saveData.equippedArti[0] = vault;
-		saveData.deck[0].spellChosen[(int)spellEnum.firebolt] = 4;
-		saveData.pactEquipped = new pactEnum[] { pactEnum.orc, pactEnum.goblin1, pactEnum.tiger, pactEnum.orc, pactEnum.kobold, pactEnum.troll };
-		saveData.save();
-		press("Menu/Play");
-		saveData.encounterRate = 0;
-		wait(0.1f);
-		Vector3 s = Camera.main.WorldToScreenPoint(Object.FindObjectOfType<mapLocation>().transform.position);
-		TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
-		wait(12);
-		press("UI/EventPlane/Accept");
-		wait(2);
-		press("TowerRoom/ReadyButton");
-		wait(6);
+		BattleTests.toBattle(true);
 		unit(1, 1).spcasting.enabled = false;
 	}
 

@@ -171,8 +171,9 @@ namespace UnityEngine
 			allObjects.Clear(); sceneCache = null; destroyQueue.Clear(); timedDestroys.Clear(); pendingLoads.Clear();
 			scenes.Clear(); sceneOrder.Clear(); prefabs.Clear(); Resources.cache.Clear();
 			building = scriptDepth = 0; inFrame = false;
-			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = FrameTime; Time.frameCount = 0; Time.timeScale = 1;
+			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = FrameTime; Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = FrameTime;
 			Application.loadedLevelName = ""; Application.loadedLevel = -1;
+			Random.seed = 0;
 			Input.EngineReset();
 		}
 	}

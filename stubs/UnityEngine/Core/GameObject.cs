@@ -31,7 +31,8 @@ namespace UnityEngine
 		public Transform transform { get { return trans; } }
 		public GameObject gameObject { get { return this; } }
 		public bool isAsset { get { return trans.root.gameObject.asset; } }
-		public bool activeInHierarchy { get { return activeSelf && !destroyed && (trans.parent == null ? !asset : trans.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return !destroyed && activeTree && !isAsset; } }
+		internal bool activeTree { get { return activeSelf && (trans.parent == null || trans.parent.gameObject.activeTree); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
@@ -80,6 +81,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
+			if (!activeInHierarchy) return;	// Unity sends no message to an inactive object
 			bool got = false;
 			foreach (var c in components.ToList()) if (c is MonoBehaviour mb && !mb.destroyed) got |= mb.Message(methodName, value);
 			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);

@@ -98,7 +98,7 @@ namespace UnityEngine
 
 		internal IEnumerable<Transform> Tree(bool includeInactive)
 		{
-			if (!includeInactive && !gameObject.activeInHierarchy) yield break;
+			if (!includeInactive && !gameObject.activeTree) yield break;
 			yield return this;
 			foreach (var c in children.ToList()) foreach (var t in c.Tree(includeInactive)) yield return t;
 		}
