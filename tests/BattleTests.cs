@@ -3,25 +3,11 @@
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class BattleTests
 {
 	const string Hud = "BattleUI(Clone)/HUD/";
-
-	static string show()
-	{
-		return TestGame.Cmd("show");
-	}
-
-	static void press(string path)
-	{
-		Assert.Equal("", TestGame.Cmd("press " + path));
-	}
-
-	static void wait(float seconds)
-	{
-		TestGame.Cmd("wait " + seconds.ToString(CultureInfo.InvariantCulture));
-	}
 
 	static spellcasting_script player { get { return tracker_gui.tracker.playerscript; } }
 	static statsController unit(int faction, int position) { return tracker_gui.unitStats[faction * 40 + position * 5]; }

@@ -2,6 +2,7 @@
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class MapTests
 {
@@ -11,16 +12,6 @@ public class MapTests
 	{
 		GameObject go = EngineHost.FindByPath(path);
 		return go != null && go.activeInHierarchy;
-	}
-
-	static string show()
-	{
-		return TestGame.Cmd("show");
-	}
-
-	static void press(string path)
-	{
-		Assert.Equal("", TestGame.Cmd("press " + path));
 	}
 
 	// a new character (1000 coins, progress 0) in slot 0; set(), then the world map as the saved game opens it

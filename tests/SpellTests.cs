@@ -1,22 +1,12 @@
 // Spell jobs (issue 7), in the start's battle: each spell is cast by the player's mage through spell_script, as the
 // hand does, and its effect is read off the units.
-using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class SpellTests
 {
 	const string Hud = "BattleUI(Clone)/HUD/";
-
-	static void press(string path)
-	{
-		Assert.Equal("", TestGame.Cmd("press " + path));
-	}
-
-	static void wait(float seconds)
-	{
-		TestGame.Cmd("wait " + seconds.ToString(CultureInfo.InvariantCulture));
-	}
 
 	static spellcasting_script player { get { return tracker_gui.tracker.playerscript; } }
 	static statsController unit(int faction, int position) { return tracker_gui.unitStats[faction * 40 + position * 5]; }

@@ -1,4 +1,5 @@
 // Runs the start's scenes and typed commands inside a test: a fresh PlayerPrefs file, then the start's Boot.
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -19,5 +20,21 @@ public static class TestGame
 	public static string Cmd(string line)
 	{
 		return Commands.Run(line);
+	}
+
+	public static string show()
+	{
+		return Cmd("show");
+	}
+
+	// a tap on that object; it must be there and active
+	public static void press(string path)
+	{
+		Xunit.Assert.Equal("", Cmd("press " + path));
+	}
+
+	public static void wait(float seconds)
+	{
+		Cmd("wait " + seconds.ToString(CultureInfo.InvariantCulture));
 	}
 }

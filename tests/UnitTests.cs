@@ -4,19 +4,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class UnitTests
 {
-	static void wait(float seconds)
-	{
-		TestGame.Cmd("wait " + seconds.ToString(CultureInfo.InvariantCulture));
-	}
-
-	static void press(string path)
-	{
-		Assert.Equal("", TestGame.Cmd("press " + path));
-	}
-
 	// a new character with six pacts, by the Blackhall campaign marker into the tower room, then Ready
 	static void toBattle(params pactEnum[] pacts)
 	{

@@ -1,5 +1,6 @@
-// Stand-in for Photon PUN's PhotonView: RPCs for All/AllBuffered/MasterClient run at once on this object's
-// components by method name (overloads by argument types); Others/OthersBuffered have no one to reach alone.
+// Stand-in for Photon PUN's PhotonView: RPCs by method name (overloads by argument types) on this object's
+// components. All/AllBuffered/MasterClient run here at once; All*/Others* go through the relay to the other
+// players in the room, where the view with the same viewID runs them; *Buffered ones are replayed to a late joiner.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -12,11 +13,36 @@ public class PhotonView : MonoBehaviour
 
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
-		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;
+		if (target != PhotonTargets.Others && target != PhotonTargets.OthersBuffered) Run(methodName, parameters);
+		if (target != PhotonTargets.MasterClient && PhotonNetwork.inRoom)
+			PhotonNetwork.ToRelay("rpc", viewID, methodName, parameters, target == PhotonTargets.AllBuffered || target == PhotonTargets.OthersBuffered, Time.frameCount);
+	}
+
+	internal static void Receive(int viewID, string methodName, object[] parameters)
+	{
+		foreach (GameObject go in EngineHost.SceneObjects)
+			foreach (PhotonView pv in go.GetComponents<PhotonView>())
+				if (pv.viewID == viewID)
+				{
+					pv.Run(methodName, parameters);
+					return;
+				}
+		Debug.Log("Photon: no view " + viewID + " for RPC " + methodName);
+	}
+
+	void Run(string methodName, object[] parameters)
+	{
 		foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
 		{
 			MethodInfo m = FindRpc(mb.GetType(), methodName, parameters);
-			if (m != null) m.Invoke(mb, parameters);
+			try
+			{
+				if (m != null) m.Invoke(mb, parameters);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+			}
 		}
 	}
 
