@@ -88,7 +88,8 @@ public static class PhotonNetwork
 
 	public static int AllocateViewID()
 	{
-		return ++lastViewID;
+		while (PhotonView.Find(++lastViewID) != null) {}	// skips ids the code took itself (spawnP's tower: viewID + 1)
+		return lastViewID;
 	}
 
 	static void Close()
@@ -119,29 +120,25 @@ public static class PhotonNetwork
 		for (; i < now.Count && session == was; i++)	// stops if disconnected meanwhile
 		{
 			object[] m = now[i];
-			switch ((string)m[0])
+			if ((string)m[0] == "rpc")	// what the sender sent in one frame arrives in one frame
 			{
-			case "joined":
-				inRoom = true;
-				lastViewID = (int)m[1] * 1000;	// each player's view ids apart, as PUN
-				if ((bool)m[2]) Send("OnCreatedRoom");
-				Send("OnJoinedRoom");
-				break;
-			case "cb":
-				Send((string)m[1]);
-				break;
-			case "rpc":	// what the sender sent in one frame arrives in one frame
-				if (frame != -1 && (int)m[4] != frame) goto next;
+				if (frame != -1 && (int)m[4] != frame) break;
 				frame = (int)m[4];
 				PhotonView.Receive((int)m[1], (string)m[2], (object[])m[3]);
-				break;
 			}
+			else if ((string)m[0] == "joined")
+			{
+				inRoom = true;
+				lastViewID = (int)m[1] * 1000;	// each player's view ids apart, as PUN
+				if ((bool)m[2]) Broadcast("OnCreatedRoom");
+				Broadcast("OnJoinedRoom");
+			}
+			else Broadcast((string)m[1]);
 		}
-		next:
 		if (session == was) inbox.InsertRange(0, now.GetRange(i, now.Count - i));
 	}
 
-	static void Send(string callback)
+	static void Broadcast(string callback)
 	{
 		List<GameObject> all = new List<GameObject>(EngineHost.SceneObjects);
 		foreach (GameObject go in all)

@@ -18,16 +18,19 @@ public class PhotonView : MonoBehaviour
 			PhotonNetwork.ToRelay("rpc", viewID, methodName, parameters, target == PhotonTargets.AllBuffered || target == PhotonTargets.OthersBuffered, Time.frameCount);
 	}
 
-	internal static void Receive(int viewID, string methodName, object[] parameters)
+	internal static PhotonView Find(int viewID)
 	{
 		foreach (GameObject go in EngineHost.SceneObjects)
 			foreach (PhotonView pv in go.GetComponents<PhotonView>())
-				if (pv.viewID == viewID)
-				{
-					pv.Run(methodName, parameters);
-					return;
-				}
-		Debug.Log("Photon: no view " + viewID + " for RPC " + methodName);
+				if (pv.viewID == viewID) return pv;
+		return null;
+	}
+
+	internal static void Receive(int viewID, string methodName, object[] parameters)
+	{
+		PhotonView pv = Find(viewID);
+		if (pv != null) pv.Run(methodName, parameters);
+		else Debug.Log("Photon: no view " + viewID + " for RPC " + methodName);
 	}
 
 	void Run(string methodName, object[] parameters)

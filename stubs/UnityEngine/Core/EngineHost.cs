@@ -98,7 +98,9 @@ namespace UnityEngine
 			{
 				var tree = g.transform.Tree(true).ToList();
 				foreach (var t in tree) foreach (var c in t.gameObject.components.ToList()) Disable(c);
-				foreach (var t in tree) foreach (var c in t.gameObject.components.ToList()) Kill(c);
+				var comps = tree.SelectMany(t => t.gameObject.components).Where(c => !c.destroyed).ToList();
+				foreach (var c in comps) if (c.awoken) (c as MonoBehaviour)?.Message("OnDestroy");
+				foreach (var c in comps) Kill(c, false);
 				foreach (var t in tree) t.gameObject.destroyed = true;
 				if (g.transform.parent != null) g.transform.parent.children.RemoveAll(x => ReferenceEquals(x, g.transform));
 				allObjects.RemoveAll(x => x.destroyed);
@@ -107,7 +109,7 @@ namespace UnityEngine
 			else if (obj is Component c)
 			{
 				if (c is Transform) return;
-				Disable(c); Kill(c);
+				Disable(c); Kill(c, true);
 				c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
 			}
 			else obj.destroyed = true;
@@ -116,10 +118,10 @@ namespace UnityEngine
 		{
 			if (c.live) { c.live = false; (c as MonoBehaviour)?.Message("OnDisable"); }
 		}
-		static void Kill(Component c)
+		static void Kill(Component c, bool message)
 		{
 			if (c.destroyed) return;
-			if (c.awoken) (c as MonoBehaviour)?.Message("OnDestroy");
+			if (message && c.awoken) (c as MonoBehaviour)?.Message("OnDestroy");
 			c.destroyed = true;
 			if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); mb.invokes.Clear(); }
 		}

@@ -66,14 +66,18 @@ namespace UnityEngine
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
 			if (srcGo == null) { var copy = (Object)original.MemberwiseClone(); copy.id = ++nextId; return copy; }
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			GameObject root;
 			EngineHost.building++;
-			GameObject root = CloneTree(srcGo, null, map);
-			foreach (var pair in map.ToList())
-				if (pair.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)pair.Value, map);
-			root.objName = srcGo.name + "(Clone)";
-			root.transform.position = pos ?? srcGo.transform.position;
-			root.transform.rotation = rot ?? srcGo.transform.rotation;
-			EngineHost.building--;
+			try
+			{
+				root = CloneTree(srcGo, null, map);
+				foreach (var pair in map.ToList())
+					if (pair.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)pair.Value, map);
+				root.objName = srcGo.name + "(Clone)";
+				root.transform.position = pos ?? srcGo.transform.position;
+				root.transform.rotation = rot ?? srcGo.transform.rotation;
+			}
+			finally { EngineHost.building--; }
 			EngineHost.Refresh(root);
 			return (Object)map[original];
 		}
