@@ -14,7 +14,7 @@ public class BattleTests
 
 	// a new character with a fire mana vault, a deck of firebolts and infernos, six pacts, into the tower room by the
 	// campaign's Blackhall marker (a quest battle) or by an ambush, then Ready: the battle as the player sees it
-	internal static void toBattle(bool quest = false)
+	internal static void toBattle(bool quest = false, battleType? type = null)
 	{
 		TestGame.Start();
 		press("Menu/SaveSlots/Slot0");
@@ -45,6 +45,7 @@ public class BattleTests
 		}
 		press("UI/EventPlane/Accept");
 		wait(2);
+		if(type != null) saveData.currentBattle.type = type.Value;	// as an assassination or eradication quest sets it
 		press("TowerRoom/ReadyButton");
 		wait(6);
 	}
@@ -205,5 +206,33 @@ public class BattleTests
 		wait(6);
 		Assert.True(EngineHost.FindByPath("UI/UIPlane").activeInHierarchy);
 		Assert.Equal(gold, saveData.gold);
+	}
+
+	[Fact]
+	public void SummonatorLeaderFallsAssassinationWon()
+	{
+		toBattle(true, battleType.assassinate);
+		statsController leader = tracker_gui.tracker.aiSummonator.leader;
+		Assert.False(leader.dead);
+		leader.take_damage(d_type.physical, 100000f);
+		wait(1);
+		Assert.Contains(Hud + "Result: Victory!", show());
+	}
+
+	[Fact]
+	public void EradicationWonOnlyWhenLeaderAndSummonsAreDead()
+	{
+		toBattle(true, battleType.eradicate);
+		int summons = 0;
+		tracker_gui.summonEvent += (f, p) => summons += f;
+		for(int t = 0; t < 60 && summons == 0; t++) wait(1);	// the enemy summons a pact
+		Assert.True(summons > 0);
+		tracker_gui.tracker.aiSummonator.leader.take_damage(d_type.physical, 100000f);
+		wait(1);
+		Assert.DoesNotContain("Victory", show());
+		for(int i = 50; i < 80; i++)
+			if(tracker_gui.unitStats[i] != null) tracker_gui.unitStats[i].take_damage(d_type.physical, 100000f);
+		wait(1);
+		Assert.Contains(Hud + "Result: Victory!", show());
 	}
 }
