@@ -1041,6 +1041,7 @@ public class statsController : MonoBehaviour
 
         // The death handler is passed the sender and not this unit. loseLife always passes this,
         // but other callers of onDeath may not.
+        dead = true;
         tracker.StartCoroutine(tracker.unitDeathHandler(sender));
 
     }

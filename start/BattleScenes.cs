@@ -300,7 +300,6 @@ public static class BattleScenes
 		s.respawnTime = 0;
 		s.creatureType = creature_type.enchanted;
 		s.pain_threshold = 100000;
-		p.AddComponent<Animator>().AddState(0, "Base Layer.Die", "Die", true);
 		return p;
 	}
 
