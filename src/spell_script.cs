@@ -3164,9 +3164,9 @@ public class spell_script : MonoBehaviour, IBuffEvent {
 			}
 			RaycastHit hit;
 			if (Physics.Raycast(myTrans.position + myTrans.forward*5.0f + Vector3.up*50.0f, -Vector3.up, out hit,8192f)){
-				GOM.unitInst("decoyTower",hit.point,myTrans.rotation,sc_script.stats.faction,0,sub,multiplier,false,false);
+				GOM.unitInst("decoyTower",hit.point,myTrans.rotation,sc_script.stats.faction,0,sub,multiplier,true,false);
 			} else {
-				GOM.unitInst("decoyTower",myTrans.position+myTrans.forward*5.0f,myTrans.rotation,sc_script.stats.faction,0,sub,multiplier,false,false);
+				GOM.unitInst("decoyTower",myTrans.position+myTrans.forward*5.0f,myTrans.rotation,sc_script.stats.faction,0,sub,multiplier,true,false);
 			}
 			GOM.earthQuake(3);
 			yield return null;

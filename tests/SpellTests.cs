@@ -181,4 +181,14 @@ public class SpellTests
 		wait(0.5f);
 		Assert.Null(Object.FindObjectOfType<lightningStrike>());
 	}
+
+	[Fact]
+	public void TwinTowerRaisesADecoyTowerInTheFirstFreeSlot()
+	{
+		toBattle();
+		cast(spellEnum.twinTower);
+		wait(1);
+		Assert.Equal("decoyTower", tracker_gui.unitStats[1].prefab);
+		Assert.False(tracker_gui.unitStats[1].dead);
+	}
 }
