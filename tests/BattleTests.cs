@@ -235,4 +235,18 @@ public class BattleTests
 		wait(1);
 		Assert.Contains(Hud + "Result: Victory!", show());
 	}
+
+	[Fact]
+	public void SiegeSummonatorBringsTheEnemyArmyTowerStillTaken()
+	{
+		toBattle();	// this ambush is a siege: no enemy mage
+		Assert.Equal(battleType.siege, saveData.currentBattle.type);
+		wait(15);
+		Assert.Contains(Hud + "Team1/Unit2/HP: Militia 100%", show());
+		Assert.True(Vector3.Distance(unit(1, 2).transform.position, unit(0, 1).transform.position) < 5);
+		Assert.True(unit(0, 1).cur_hp < unit(0, 1).max_hp);
+		unit(1, 0).take_damage(d_type.physical, 100000f);
+		wait(1);
+		Assert.Contains(Hud + "Result: Victory!", show());
+	}
 }
