@@ -337,6 +337,11 @@ public class miniMapController : MonoBehaviour {
 		if (saveData.menuMode || mapAlertPanel.alerting) {
 			return;
 		}
+		// "Come meet me in Blackhall": reaching it after the wake-up brings the first story battle.
+		if (saveData.campaignProgress == 5 && town.townID == 2) {
+			saveData.campaignProgress = 7;
+			addCampaignBattle(saveData.campaignProgress, saveData.campaignFlag);
+		}
 
 		//special case for ch12
 		if (saveData.campaignProgress == 11 && town.townID == 14) {		//free Shivia

@@ -8,6 +8,8 @@ public class quest
 {
 	static string[] titles = { "Delivery to ", "Escort to ", "Bandits near ", "Captives near ", "Siege of captives near ", "Nest near ", "Warlord near ", "Fort near " };
 	static string[] texts = { "Deliver a parcel to {0}.", "Escort a merchant to {0}. Bandits will be after you.", "Defeat the bandits camped near {0}.", "Free the captives held near {0}.", "Break the siege holding captives near {0}.", "Wipe out the monsters nesting near {0}.", "Assassinate the warlord camped near {0}.", "Take the fort near {0}." };
+	// the campaign steps that place a story battle or talk (miniMapController.addCampaignBattle, Start)
+	static int[] steps = { 7, 9, 11, 13, 16, 18, 20, 22, 24, 26 };
 
 	public questType type;
 	public int challengeRating;
@@ -91,7 +93,21 @@ public class quest
 	{
 		saveData.gold += (int)(gold * saveData.coinMultiplier);
 		saveData.xp += (int)(xp * saveData.xpMultiplier);
+		advanceCampaign();
 		remove();
+	}
+
+	// a won story battle moves the campaign to the next step that places something (the map places it when it
+	// opens); a won signet battle sets its bit: town 91-94 set 32-256, Guardian 101-104 set 512-4096
+	void advanceCampaign()
+	{
+		int i = System.Array.IndexOf(steps, campaignId);
+		if (i >= 0 && i < steps.Length - 1)
+			saveData.campaignProgress = steps[i + 1];
+		if (campaignId > 90 && campaignId < 95)
+			saveData.campaignFlag |= 32 << (campaignId - 91);
+		if (campaignId > 100 && campaignId < 105)
+			saveData.campaignFlag |= 512 << (campaignId - 101);
 	}
 
 	public void fail()
