@@ -296,7 +296,7 @@ public static class BattleScenes
 		statsController s = body(p, 1500);
 		s.faction = faction;
 		s.sprite_name = "tower";
-		s.unit_name = faction == 0 ? "Your tower" : "Enemy tower";
+		p.AddComponent<towerName>();	// named by the side it stands on when the battle starts
 		s.respawnTime = 0;
 		s.creatureType = creature_type.enchanted;
 		s.pain_threshold = 100000;

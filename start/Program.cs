@@ -6,6 +6,7 @@ public static class Program
 	public static void Main()
 	{
 		Boot.Init();
+		UnityEngine.Random.seed = Environment.TickCount;	// other rolls each run, as Unity's; tests keep Boot's seed
 		string line;
 		while(!Commands.quit && (line = Console.ReadLine()) != null)
 		{

@@ -1,4 +1,5 @@
-// The pieces every scene builder of the start makes: a child object, a label, a pressable sprite with its caption.
+// The pieces every scene builder of the start makes: a child object, a label, a pressable sprite with its caption;
+// and the tower's name by its side.
 using UnityEngine;
 
 public static class SceneParts
@@ -25,5 +26,16 @@ public static class SceneParts
 		if (caption != null)
 			label("Label", go, caption);
 		return go;
+	}
+}
+
+// A tower reads "Your tower" or "Enemy tower" by the side it stands on in the battle: in a duel both sides' towers are
+// made from the one "playerTower" prefab, and the side is set after it is made.
+public class towerName : MonoBehaviour
+{
+	void Start()
+	{
+		statsController s = GetComponent<statsController>();
+		s.unit_name = s.faction == 0 ? "Your tower" : "Enemy tower";
 	}
 }

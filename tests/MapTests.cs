@@ -1,5 +1,5 @@
 // World map, town and tower-room jobs (issues 4 and 5), run through the start's scenes and its typed commands.
-using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -35,16 +35,17 @@ public class MapTests
 		press("Menu/NewCharacter/Create");
 	}
 
-	// a tap on the screen point of a world position, as the current camera sees it
-	static void tap(Vector3 world)
+	// a tap on the screen point that show gives for that object
+	static void tap(string path)
 	{
-		Vector3 s = Camera.main.WorldToScreenPoint(world);
-		TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
+		Match m = Regex.Match(show(), "(?m)^" + Regex.Escape(path) + ": tap ([0-9]+ [0-9]+)$");
+		Assert.True(m.Success, path + " has no tap point");
+		TestGame.Cmd("tap " + m.Groups[1].Value);
 	}
 
 	static void travel(int town)
 	{
-		tap(MapScenes.townPosition(town));
+		tap("WorldMap/Towns/" + miniMapController.thisCon.towns[town].name);
 		TestGame.Cmd("wait 7");
 	}
 
@@ -95,7 +96,7 @@ public class MapTests
 	{
 		toMap();
 		enterAshlake();
-		tap(EngineHost.FindByPath("Town/Square/Chest").transform.position);
+		tap("Town/Square/Chest");
 		Assert.Matches("HUD/PopUp: You found [0-9]+ coins from a Chest", show());
 		Assert.InRange(saveData.gold, 1050, 1300);
 		Assert.Contains(Town + "HUD/Coins: Coins: " + saveData.gold, show());
@@ -205,14 +206,13 @@ public class MapTests
 	public void MarkerOpensEventWindowDeclineAndAccept()
 	{
 		toMap(() => saveData.campaignProgress = 7);
-		Vector3 marker = Object.FindObjectOfType<mapLocation>().transform.position;
-		tap(marker);
+		tap("mapBattleQ(Clone)");
 		TestGame.Cmd("wait 10");
 		Assert.Contains("UI/EventPlane/Title: Orc at Blackhall", show());
 		press("UI/EventPlane/Decline");
 		Assert.False(active("UI/EventPlane"));
 		Assert.Equal(MapScenes.townPosition(0), worldMapTower.tower.transform.position);
-		tap(marker);
+		tap("mapBattleQ(Clone)");
 		TestGame.Cmd("wait 10");
 		press("UI/EventPlane/Accept");
 		TestGame.Cmd("wait 2");
@@ -264,7 +264,7 @@ public class MapTests
 	[Fact]
 	public void SpellAddedAndDroppedWithinLimits()
 	{
-		toRoom(() => { saveData.spellOwned[9] = 6; saveData.spellOwned[10] = 1; });
+		toRoom(() => { saveData.spellOwned[9] = 6; saveData.spellOwned[10] = 1; saveData.spellOwned[17] = 1; });
 		int[] chosen = saveData.deck[saveData.deckIdx].spellChosen;
 		press("TowerRoom/SpellsButton");
 		press("TowerRoom/Spells/Browser/Spell1");
@@ -279,25 +279,32 @@ public class MapTests
 		Assert.Contains("TowerRoom/Spells/Browser/Spell0/Count: 2", show());
 		press("TowerRoom/Spells/Drop");
 		Assert.Equal(3, chosen[9]);
+		TestGame.Cmd("drag TowerRoom/Spells -100 0");	// the browser scrolls one spell: 10 to 17
+		press("TowerRoom/Spells/Browser/Spell7");
+		press("TowerRoom/Spells/Add");
+		Assert.Equal(1, chosen[17]);
 	}
 
 	[Fact]
 	public void PactEquippedToSlotAndTakenBack()
 	{
-		toRoom(() => saveData.pactOwned[(int)pactEnum.goblin1] = 1);
+		toMap();
+		travel(1);
+		press(Town + "HUD/BarracksButton");
+		press(Town + "Barracks/Hire");	// a Kobold
+		press(Town + "HUD/LeaveButton");
+		saveData.encounterRate = 1;
+		travel(0);
+		press("UI/EventPlane/Accept");
+		TestGame.Cmd("wait 2");
 		press("TowerRoom/SummonsButton");
-		GameObject slot = EngineHost.FindByPath("TowerRoom/Summons/Slot0");
-		RaycastHit hit = new RaycastHit();
-		hit.collider = slot.GetComponent<Collider>();
-		UICamera.lastHit = hit;	// the unit icon is dropped on the slot
-		press("TowerRoom/Summons/Unit0");
-		Assert.Equal(pactEnum.goblin1, saveData.pactEquipped[0]);
-		Assert.Equal(1, saveData.pactSpent[(int)pactEnum.goblin1]);
-		slot.SendMessage("OnPress", true);
-		slot.SendMessage("OnDrag", new Vector2(300, 0));
-		slot.SendMessage("OnPress", false);
+		Assert.Equal("", TestGame.Cmd("drag TowerRoom/Summons/Unit0 TowerRoom/Summons/Slot0"));
+		Assert.Equal(pactEnum.kobold, saveData.pactEquipped[0]);
+		Assert.Equal(1, saveData.pactSpent[(int)pactEnum.kobold]);
+		Assert.Contains("TowerRoom/Summons/Slot0: sprite kobold", show());
+		Assert.Equal("", TestGame.Cmd("drag TowerRoom/Summons/Slot0 300 0"));
 		Assert.Equal(pactEnum.none, saveData.pactEquipped[0]);
-		Assert.Equal(0, saveData.pactSpent[(int)pactEnum.goblin1]);
+		Assert.Equal(0, saveData.pactSpent[(int)pactEnum.kobold]);
 		Assert.Contains("TowerRoom/Summons/Unit0/Qty: 1", show());
 	}
 

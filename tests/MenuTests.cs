@@ -12,12 +12,14 @@ public class MenuTests
 		return go != null && go.activeInHierarchy;
 	}
 
-	// a new wizard named Mage, water start, in the given slot.
-	static string create(int slot)
+	// a new wizard named Mage (or the name typed), water start, in the given slot.
+	static string create(int slot, string name = null)
 	{
 		string file = TestGame.Start();
 		TestGame.Cmd("press Menu/SaveSlots/Slot" + slot);
 		TestGame.Cmd("press Menu/Name");
+		if (name != null)
+			TestGame.Cmd("type Menu/NewCharacter/Name " + name);
 		TestGame.Cmd("press Menu/NewCharacter/Water");
 		TestGame.Cmd("press Menu/NewCharacter/Create");
 		return file;
@@ -42,13 +44,13 @@ public class MenuTests
 	[Fact]
 	public void CreatedCharacterListedAfterRestart()
 	{
-		string file = create(2);
+		string file = create(2, "Rowan");
 		Assert.True(active("Menu/TutorialPanel/Page1"));
 		TestGame.Start(file);
 		string show = TestGame.Cmd("show");
-		Assert.Contains("Menu/SaveSlots/Slot2/Label: " + Mage, show);
+		Assert.Contains("Menu/SaveSlots/Slot2/Label: " + Mage.Replace("Mage", "Rowan"), show);
 		Assert.Contains("Menu/SaveSlots/Slot0/Label: - Empty Slot -", show);
-		Assert.Contains("Menu/Name/Label: Mage", show);
+		Assert.Contains("Menu/Name/Label: Rowan", show);
 		Assert.True(active("Menu/SaveSlots/Delete2"));
 	}
 
@@ -92,6 +94,8 @@ public class MenuTests
 		string show = TestGame.Cmd("show");
 		Assert.Contains("Menu/StorePanel/Item: Nuker class", show);
 		Assert.Contains("Menu/StorePanel/Price: " + iapController.getPrice("class.nuker"), show);
+		Assert.DoesNotContain("Price: error", show);	// the billing stand-in gave the details
+		Assert.True(iapController.iapInit);	// so Buy reaches it
 		TestGame.Cmd("press Menu/StorePanel/Buy");
 		TestGame.Cmd("wait 1");
 		Assert.False(active("Menu/StorePanel/Loading"));

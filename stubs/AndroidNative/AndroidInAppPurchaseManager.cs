@@ -1,4 +1,5 @@
 // Stand-in for the Android Native billing plug-in: set-up succeeds, the inventory holds nothing, a purchase fails.
+// Retrieving product details gives each product the game added a placeholder price (USD 0.99), not a store's.
 using System;
 using System.Collections.Generic;
 
@@ -53,16 +54,16 @@ public class BillingResult
 public class AndroidInventory
 {
 	internal HashSet<string> purchased = new HashSet<string>();
+	internal Dictionary<string, GoogleProductTemplate> details = new Dictionary<string, GoogleProductTemplate>();
 
 	public bool IsProductPurchased(string SKU)
 	{
 		return purchased.Contains(SKU);
 	}
 
-	// No store is reached, so no product has details.
 	public GoogleProductTemplate GetProductDetails(string SKU)
 	{
-		return null;
+		return details.TryGetValue(SKU, out GoogleProductTemplate p) ? p : null;
 	}
 }
 
@@ -70,6 +71,7 @@ public class AndroidInAppPurchaseManager
 {
 	public AndroidInventory inventory = new AndroidInventory();
 	Dictionary<string, List<Action<CEvent>>> listeners = new Dictionary<string, List<Action<CEvent>>>();
+	HashSet<string> products = new HashSet<string>();
 
 	// Test-only: the store's approval of a payment for that item, which nothing in the game may call.
 	public static void markPaid(string sku)
@@ -79,6 +81,7 @@ public class AndroidInAppPurchaseManager
 
 	public void addProduct(string SKU)
 	{
+		products.Add(SKU);
 	}
 
 	public void addEventListener(string eventName, Action<CEvent> handler)
@@ -105,6 +108,7 @@ public class AndroidInAppPurchaseManager
 
 	public void retrieveProducDetails()
 	{
+		foreach (string sku in products) inventory.details[sku] = new GoogleProductTemplate { SKU = sku, price = "0.99", priceCurrencyCode = "USD" };
 		dispatch("on_retrieve_produc_finished", new BillingResult(true));
 	}
 

@@ -12,7 +12,8 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; } = -1;
 		public static bool isLoadingLevel { get { return EngineHost.isLoading; } }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+		// a local network: the billing stand-in is reached; WWW still has no network
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isPlaying { get { return true; } }
 		public static string persistentDataPath { get { return Environment.CurrentDirectory; } }
