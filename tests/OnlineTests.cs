@@ -149,6 +149,8 @@ public class OnlineTests : IDisposable
 		string show = other("show");
 		Assert.Equal("Mage 100%", hp(show, 0, 1));
 		Assert.NotNull(hp(show, 1, 1));
+		Assert.Equal("Your tower 100%", hp(show, 0, 0));	// both towers are made from "playerTower"
+		Assert.Equal("Enemy tower 100%", hp(show, 1, 0));
 	}
 
 	// the joiner taps its firebolt; the host casts it for it (it runs the battle) and both see the same damage

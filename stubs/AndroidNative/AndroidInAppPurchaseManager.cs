@@ -114,6 +114,7 @@ public class AndroidInAppPurchaseManager
 
 	public void purchase(string SKU)
 	{
+		UnityEngine.Debug.Log("Billing: purchase of " + SKU + (inventory.IsProductPurchased(SKU) ? " paid" : " not paid"));
 		dispatch("on_product_purchased", new BillingResult(inventory.IsProductPurchased(SKU), SKU));
 	}
 
