@@ -160,7 +160,7 @@ public class OnlineTests : IDisposable
 		duel(false);
 		Assert.Equal(1, GOM.playerFaction);
 		statsController foe = tracker_gui.unitStats[40 + 1 * 5];
-		tracker_gui.tracker.selectUnit(1, 1);
+		cmd("press " + Hud + "Team1/Unit1");	// the foe's portrait: its target
 		for (int k = 0; k < 40 && foe.cur_hp == foe.max_hp; k++)
 		{
 			cmd("press " + Hud + "Spell0");	// refused until the mana is there
