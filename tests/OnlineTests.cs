@@ -149,6 +149,8 @@ public class OnlineTests : IDisposable
 		string show = other("show");
 		Assert.Equal("Mage 100%", hp(show, 0, 1));
 		Assert.NotNull(hp(show, 1, 1));
+		Assert.Equal("Your tower 100%", hp(show, 0, 0));	// both towers are made from "playerTower"
+		Assert.Equal("Enemy tower 100%", hp(show, 1, 0));
 	}
 
 	// the joiner taps its firebolt; the host casts it for it (it runs the battle) and both see the same damage
@@ -158,7 +160,7 @@ public class OnlineTests : IDisposable
 		duel(false);
 		Assert.Equal(1, GOM.playerFaction);
 		statsController foe = tracker_gui.unitStats[40 + 1 * 5];
-		tracker_gui.tracker.selectUnit(1, 1);
+		cmd("press " + Hud + "Team1/Unit1");	// the foe's portrait: its target
 		for (int k = 0; k < 40 && foe.cur_hp == foe.max_hp; k++)
 		{
 			cmd("press " + Hud + "Spell0");	// refused until the mana is there
