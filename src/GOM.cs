@@ -349,6 +349,7 @@ public class GOM : MonoBehaviour
         catch
         {}
         multiplayer = false;
+        playerFaction = -1;
         
         Destroy(thisGom.gameObject);
     }

@@ -90,7 +90,7 @@ public class quest
 	public void complete()
 	{
 		saveData.gold += (int)(gold * saveData.coinMultiplier);
-		saveData.xp += (int)(xp * saveData.xpMultiplier);
+		saveData.addXp((int)(xp * saveData.xpMultiplier));
 		remove();
 	}
 

@@ -116,7 +116,7 @@ public static class saveData
 		time = 0;
 		campaignProgress = 0;
 		campaignFlag = 0;
-		skillpoints = 0;
+		skillpoints = 5;	// the Speedcharging the wake-up tips advise
 		skills = new int[8];
 		skills[element] = 5;
 		feat = new List<featEnum>();
@@ -129,10 +129,25 @@ public static class saveData
 		deckIdx = 0;
 		equippedArti = new artifact[6];
 		artifacts = new List<artifact>();
+		artifact vault = new artifact();	// the start element's mana vault, equipped
+		vault.name = char.ToUpper(element_txt[element][0]) + element_txt[element].Substring(1) + " Mana Vault";
+		vault.ability.Add(new artifactAbility((artiAbilityType)element, 100f));
+		equippedArti[0] = vault;
 		quests = new List<quest>();
 		towerV3 = Vector3.zero;
 		dctap = (int[])dct.Clone();	// packs bought before this character were paid out to another
 		save();
+	}
+
+	// XP earned: a level each time XP reaches 500 * level * (level + 1), 5 skill points a level.
+	public static void addXp(int x)
+	{
+		xp += x;
+		while (xp >= 500 * playerLevel * (playerLevel + 1))
+		{
+			playerLevel++;
+			skillpoints += 5;
+		}
 	}
 
 	public static void save()
@@ -152,6 +167,7 @@ public static class saveData
 		json["skills"] = ints(skills);
 		json["spells"] = ints(spellOwned);
 		json["pacts"] = ints(pactOwned);
+		json["rented"] = ints(pactRented);
 		int[] e = new int[6];
 		for (int i = 0; i < 6; i++)
 		{
@@ -231,7 +247,7 @@ public static class saveData
 		skills = toInts(json["skills"], 8);
 		spellOwned = toInts(json["spells"], 161);
 		pactOwned = toInts(json["pacts"], 105);
-		pactRented = new int[105];
+		pactRented = toInts(json["rented"], 105);
 		pactSpent = new int[105];
 		int[] e = toInts(json["equipped"], 6);
 		for (int i = 0; i < 6; i++)

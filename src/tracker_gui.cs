@@ -359,6 +359,7 @@ public class tracker_gui : MonoBehaviour
 				q.complete();
 			}
 			saveData.currentBattleQuest = null;
+			if(saveData.campaignProgress == 2) saveData.campaignProgress = 4;	// the tutorial's battle is over, as Skip ends it
 			saveData.save();
 		}
 		resultLabel.text = sb.ToString();

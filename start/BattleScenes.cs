@@ -255,12 +255,7 @@ public static class BattleScenes
 		else
 		{
 			p.AddComponent<movement_control>();
-			sc = p.AddComponent<spellcasting_script>();
-			for(int i = 0; i < 8; i++)
-			{
-				sc.max_mp[i] = 20;
-				sc.mp_regen[i] = 1;
-			}
+			sc = p.AddComponent<spellcasting_script>();	// no mana of its own: the vault's circles give it
 		}
 		sc.wpn[0] = obj("RightHand", p).transform;
 		sc.wpn[1] = obj("LeftHand", p).transform;

@@ -62,6 +62,15 @@ public class BattleTests
 		TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
 	}
 
+	// a mana circle from that hand slot's card: the mage's mana comes from its circles
+	internal static void circle(int slot = 0)
+	{
+		press(Hud + "CircleFeat");
+		wait(1);
+		press(Hud + "Spell" + slot);
+		wait(2);
+	}
+
 	static string message()
 	{
 		return tracker_gui.tracker.messageLabel.text;
@@ -79,7 +88,7 @@ public class BattleTests
 			Assert.Matches("HUD/Spell" + i + "/Name: (Firebolt|Inferno)", s);
 		Assert.Contains(Hud + "Team1/Unit1/HP: " + unit(1, 1).unit_name + " 100%", s);
 		float mana = player.cur_mp[0];
-		wait(3);
+		circle();
 		Assert.True(player.cur_mp[0] > mana);
 		Assert.Contains(Hud + "Mana0/Amount: " + (int)player.cur_mp[0] + "/20", show());
 	}
@@ -91,7 +100,7 @@ public class BattleTests
 		int i = slot(spellEnum.firebolt);
 		press(Hud + "Spell" + i);
 		Assert.Equal("Firebolt requires 20 fire mana to cast.", message());
-		wait(20);
+		circle(i == 0 ? 1 : 0);
 		press(Hud + "Spell" + i);
 		Assert.Equal("Please select a target other than yourself.", message());
 		press(Hud + "Team1/Unit0");
@@ -109,7 +118,7 @@ public class BattleTests
 		toBattle();
 		int summons = 0;
 		tracker_gui.summonEvent += (f, p) => summons += f == 0 ? 1 : 0;
-		wait(20);
+		circle();
 		press(Hud + "Team0/Unit2");
 		Assert.Equal("Summoning: Orc...", message());
 		wait(3);
@@ -131,7 +140,7 @@ public class BattleTests
 		wait(1);
 		press(Hud + "Spell0");
 		wait(2);
-		Assert.Equal(40f, player.max_mp[0]);
+		Assert.Equal(20f, player.max_mp[0]);
 		Assert.Equal(0, player.boostedElement);
 		wait(21);
 		press(Hud + "CircleFeat");
@@ -146,7 +155,7 @@ public class BattleTests
 		press(Hud + "Spell0");
 		wait(2);
 		Assert.Equal(2, player.manaCirlceList.Count);
-		Assert.Equal(60f, player.max_mp[0]);
+		Assert.Equal(40f, player.max_mp[0]);
 		tapGround(m.position + m.right * 10);
 		wait(3);
 		Assert.Equal(-1, player.boostedElement);
@@ -168,7 +177,7 @@ public class BattleTests
 		press(Hud + "PactFeat");
 		Assert.True(player.pactBoosted);
 		Vector3 altar = player.pactAltar.transform.position;
-		wait(20);
+		circle();
 		press(Hud + "Team0/Unit2");
 		wait(1.1f);
 		Assert.True(Vector3.Distance(unit(0, 2).transform.position, altar) < 5);
