@@ -92,7 +92,7 @@ public class quest
 	public void complete()
 	{
 		saveData.gold += (int)(gold * saveData.coinMultiplier);
-		saveData.xp += (int)(xp * saveData.xpMultiplier);
+		saveData.addXp((int)(xp * saveData.xpMultiplier));
 		advanceCampaign();
 		remove();
 	}

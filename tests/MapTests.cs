@@ -173,7 +173,7 @@ public class MapTests
 		press(Town + "HUD/WorkshopButton");
 		string item = worldMapTower.currentTown.artiShop.stock[0].name;
 		press(Town + "Workshop/Buy");
-		Assert.Equal(item, Assert.Single(saveData.artifacts).name);
+		Assert.Equal(item, saveData.artifacts[1].name);	// after the start's mana vault
 		Assert.True(saveData.gold < 100000);
 	}
 
@@ -316,9 +316,10 @@ public class MapTests
 		ring.ability.Add(new artifactAbility(artiAbilityType.resistFire, 5f));
 		toRoom(() => saveData.artifacts.Add(ring));
 		press("TowerRoom/ArtifactsButton");
+		press("TowerRoom/Artifacts/Right");	// past the start's mana vault
 		Assert.Contains("TowerRoom/Artifacts/Item: Fireproof Talisman", show());
 		press("TowerRoom/Artifacts/Equip");
-		Assert.Equal("Fireproof Talisman", saveData.equippedArti[0].name);
+		Assert.Equal("Fireproof Talisman", saveData.equippedArti[1].name);
 	}
 
 	[Fact]

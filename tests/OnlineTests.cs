@@ -161,6 +161,10 @@ public class OnlineTests : IDisposable
 		Assert.Equal(1, GOM.playerFaction);
 		statsController foe = tracker_gui.unitStats[40 + 1 * 5];
 		cmd("press " + Hud + "Team1/Unit1");	// the foe's portrait: its target
+		cmd("press " + Hud + "CircleFeat");	// a circle from a card: the mana
+		both(1);
+		cmd("press " + Hud + "Spell1");
+		both(3);
 		for (int k = 0; k < 40 && foe.cur_hp == foe.max_hp; k++)
 		{
 			cmd("press " + Hud + "Spell0");	// refused until the mana is there
