@@ -13,6 +13,7 @@ public static class TestGame
 		if(prefsFile == null)
 			prefsFile = Path.Combine(Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N") + ".txt");
 		EngineHost.PlayerPrefsFile = prefsFile;
+		saveData.currentBattleQuest = null;	// a new program holds no battle of an earlier test
 		Boot.Init();
 		return prefsFile;
 	}
