@@ -190,6 +190,29 @@ public class OnlineTests : IDisposable
 		Assert.Contains("Menu/Play/Label: Play", other("show"));
 	}
 
+	// a duel as the second player, ended by the host's message; then a map battle: a spell tapped twice is cancelled
+	[Fact]
+	public void SpellCancelledInAMapBattleAfterADuelAsTheSecond()
+	{
+		duel(false);
+		Assert.Equal(1, GOM.playerFaction);
+		GOM.thisGom.getMsg((int)IOMsg.endgame, false);	// the host's message: the duel is over
+		cmd("wait 6");
+		ProgressTests.toBattle();
+		spellcasting_script player = tracker_gui.tracker.playerscript;
+		int i = Array.IndexOf(player._hand, spellEnum.firebolt);
+		BattleTests.circle(i == 0 ? 1 : 0);
+		cmd("press " + Hud + "Team1/Unit0");
+		cmd("press " + Hud + "Spell" + i);
+		Assert.Equal(i, player.activeSpell[0]);
+		TextWriter output = Console.Out, log = new StringWriter();
+		Console.SetOut(log);	// the program's output
+		cmd("press " + Hud + "Spell" + i);	// tapped again: cancelled
+		Console.SetOut(output);
+		Assert.Equal(-1, player.activeSpell[0]);
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
+
 	// the other program's shield arrives as a copy (shieldNetInst), which must not act as a shield of its own
 	[Fact]
 	public void ShieldFromTheOtherProgramIsOnlyACopy()

@@ -1,8 +1,6 @@
 // Progress and the save (issue 13): levels and skill points, the mana vault, the tutorial's end, hired pacts, a duel's
 // end; run through the start's scenes and its typed commands.
-using System.Diagnostics;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -37,9 +35,21 @@ public class ProgressTests
 		return file;
 	}
 
+	// the tutorial's talk moved on that many times, a second apart, then the button it asks for
+	static void talk(int times, string button)
+	{
+		for (int k = 0; k < times; k++)
+		{
+			wait(1);
+			press("TowerRoom/Dialogue");
+		}
+		if (button != null)
+			press(button);
+	}
+
 	// four of each spell in the deck; Play, then the campaign's Blackhall marker (progress 7, a quest battle) into its
 	// battle
-	static void toBattle(params spellEnum[] deck)
+	internal static void toBattle(params spellEnum[] deck)
 	{
 		saveData.campaignProgress = 7;
 		foreach (spellEnum sp in deck)
@@ -95,21 +105,23 @@ public class ProgressTests
 	public void TutorialBattleEndsTheTutorial()
 	{
 		string file = newCharacter();
-		saveData.pactEquipped = new pactEnum[] { pactEnum.goblin1, pactEnum.goblin1, pactEnum.goblin2, pactEnum.goblin2, pactEnum.orc, pactEnum.orc };
-		int[] deck = saveData.deck[0].spellChosen;
-		deck[9] = 4; deck[10] = deck[11] = deck[15] = 2; deck[13] = 3;	// the tutorial's deck, as its tips ask
-		saveData.save();
 		press("Menu/TutorialPanel/Page1/Next");
 		press("Menu/TutorialPanel/Page2/Next");
 		press("Menu/TutorialPanel/Page3/Start");
-		wait(1);
-		for (int k = 0; k < 60 && !active("TowerRoom/ReadyButton"); k++)
+		talk(1, "TowerRoom/SummonsButton");
+		talk(6, null);
+		foreach (string d in new[] { "Unit0 Slot0", "Unit0 Slot1", "Unit1 Slot2", "Unit1 Slot3", "Unit3 Slot4", "Unit3 Slot5" })
+			Assert.Equal("", Cmd("drag TowerRoom/Summons/" + d.Replace(" ", " TowerRoom/Summons/")));
+		talk(1, "TowerRoom/SpellsButton");
+		talk(7, null);
+		int[] copies = { 4, 2, 2, 0, 3, 0, 2 };
+		for (int i = 0; i < copies.Length; i++)
 		{
-			wait(0.5f);
-			foreach (string b in new[] { "TowerRoom/Dialogue", "TowerRoom/SummonsButton", "TowerRoom/SpellsButton" })
-				if (active(b) && (b == "TowerRoom/Dialogue" || !active(b.Replace("Button", ""))))
-					press(b);
+			press("TowerRoom/Spells/Browser/Spell" + i);
+			for (int k = 0; k < copies[i]; k++)
+				press("TowerRoom/Spells/Add");
 		}
+		talk(6, null);
 		press("TowerRoom/ReadyButton");
 		wait(6);
 		tracker_gui.unitStats[40].take_damage(d_type.physical, 100000f);
@@ -140,57 +152,5 @@ public class ProgressTests
 		press("Menu/SaveSlots/Slot0");
 		press("Menu/Play");
 		Assert.Equal(1, saveData.pactRented[(int)pactEnum.kobold]);
-	}
-
-	// a duel joined as the second player (another program hosts it), ended as the host's message ends it; then the
-	// map's battle: a spell tapped twice is cancelled
-	[Fact]
-	public void SpellCancelledInAMapBattleAfterADuel()
-	{
-		PhotonNetwork.relayPort = new System.Random().Next(20000, 40000);
-		ProcessStartInfo psi = new ProcessStartInfo("dotnet", "start.dll");
-		psi.WorkingDirectory = System.AppContext.BaseDirectory;
-		psi.RedirectStandardInput = psi.RedirectStandardOutput = true;
-		psi.Environment["GAME_PLAYERPREFS"] = Path.Combine(Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N") + ".txt");
-		psi.Environment["GAME_PHOTON_PORT"] = PhotonNetwork.relayPort.ToString();
-		using (Process host = Process.Start(psi))
-		{
-			System.Action<string> other = c =>
-			{
-				host.StandardInput.WriteLine(c + "\npress #end");
-				while (host.StandardOutput.ReadLine() != "no active object #end") {}
-			};
-			foreach (string c in new[] { "press Menu/Name", "press Menu/NewCharacter/Create", "press Menu/Multiplayer", "press Menu/MultiplayerPanel/RandomMatch", "wait 1" })
-				other(c);
-			newCharacter();
-			press("Menu/Multiplayer");
-			press("Menu/MultiplayerPanel/RandomMatch");
-			for (int k = 0; k < 24; k++)
-			{
-				if (k == 4)
-				{
-					press("TowerRoom/ReadyButton");
-					other("press TowerRoom/ReadyButton");
-				}
-				wait(0.5f);
-				other("wait 0.5");
-			}
-			Assert.Equal(1, GOM.playerFaction);
-			GOM.thisGom.getMsg((int)IOMsg.endgame, false);
-			wait(6);
-			host.Kill();
-		}
-		toBattle(spellEnum.firebolt, spellEnum.inferno);
-		int i = System.Array.IndexOf(player._hand, spellEnum.firebolt);
-		BattleTests.circle(i == 0 ? 1 : 0);
-		press(Hud + "Team1/Unit0");
-		press(Hud + "Spell" + i);
-		Assert.Equal(i, player.activeSpell[0]);
-		TextWriter output = System.Console.Out, log = new StringWriter();
-		System.Console.SetOut(log);	// the program's output
-		press(Hud + "Spell" + i);	// tapped again: cancelled
-		System.Console.SetOut(output);
-		Assert.Equal(-1, player.activeSpell[0]);
-		Assert.DoesNotContain("Exception", log.ToString());
 	}
 }
