@@ -1,6 +1,5 @@
 // Battle jobs (issue 6), run through the start's scenes and its typed commands: from the tower room's Ready button
 // to the end of the battle.
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -16,15 +15,8 @@ public class BattleTests
 	// campaign's Blackhall marker (a quest battle) or by an ambush, then Ready: the battle as the player sees it
 	internal static void toBattle(bool quest = false, battleType? type = null)
 	{
-		TestGame.Start();
-		press("Menu/SaveSlots/Slot0");
-		press("Menu/Name");
-		press("Menu/NewCharacter/Create");
-		saveData.menuMode = saveData.wentIntoBattle = false;
+		newCharacter();
 		saveData.campaignProgress = quest ? 7 : 5;
-		artifact vault = new artifact();
-		vault.ability.Add(new artifactAbility(artiAbilityType.enableFire, 100f));
-		saveData.equippedArti[0] = vault;
 		saveData.deck[0].spellChosen[(int)spellEnum.firebolt] = 4;
 		saveData.deck[0].spellChosen[(int)spellEnum.inferno] = 4;
 		saveData.pactEquipped = new pactEnum[] { pactEnum.orc, pactEnum.goblin1, pactEnum.tiger, pactEnum.orc, pactEnum.kobold, pactEnum.troll };
@@ -34,13 +26,13 @@ public class BattleTests
 		wait(0.1f);
 		if(quest)
 		{
-			tapGround(Object.FindObjectOfType<mapLocation>().transform.position);
+			tapAt(Object.FindObjectOfType<mapLocation>().transform.position);
 			wait(12);
 		}
 		else
 		{
 			saveData.encounterRate = 1;
-			tapGround(MapScenes.townPosition(1));
+			tapAt(MapScenes.townPosition(1));
 			wait(10);
 		}
 		press("UI/EventPlane/Accept");
@@ -54,12 +46,6 @@ public class BattleTests
 	static int slot(spellEnum id)
 	{
 		return System.Array.IndexOf(player._hand, id);
-	}
-
-	static void tapGround(Vector3 point)
-	{
-		Vector3 s = Camera.main.WorldToScreenPoint(point);
-		TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
 	}
 
 	// a mana circle from that hand slot's card: the mage's mana comes from its circles
@@ -147,7 +133,7 @@ public class BattleTests
 		Assert.StartsWith("too close.", message());
 		Assert.Single(player.manaCirlceList);
 		Transform m = unit(0, 1).transform;
-		tapGround(m.position + m.forward * 15 + m.right * 20);
+		tapAt(m.position + m.forward * 15 + m.right * 20);
 		wait(8);	// the mage walks to the tapped ground, out of the first circle
 		Assert.Equal(-1, player.boostedElement);
 		press(Hud + "CircleFeat");
@@ -156,7 +142,7 @@ public class BattleTests
 		wait(2);
 		Assert.Equal(2, player.manaCirlceList.Count);
 		Assert.Equal(40f, player.max_mp[0]);
-		tapGround(m.position + m.right * 10);
+		tapAt(m.position + m.right * 10);
 		wait(3);
 		Assert.Equal(-1, player.boostedElement);
 		press(Hud + "Mana0");	// back to the nearest fire circle

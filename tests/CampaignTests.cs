@@ -8,16 +8,6 @@ public class CampaignTests
 {
 	const string Leave = "Town/townUI(Clone)/HUD/LeaveButton";
 
-	// a new character in slot 0, outside a town and a battle as a new program starts
-	static void newCharacter()
-	{
-		TestGame.Start();
-		press("Menu/SaveSlots/Slot0");
-		press("Menu/Name");
-		press("Menu/NewCharacter/Create");
-		saveData.menuMode = saveData.wentIntoBattle = false;
-	}
-
 	// the open event accepted, Ready, the enemy tower falls, back on the map
 	static void win()
 	{

@@ -18,21 +18,12 @@ public class MapTests
 	static void toMap(System.Action set = null)
 	{
 		newCharacter();
-		saveData.menuMode = saveData.wentIntoBattle = false;	// a new program starts outside a town and a battle
 		if (set != null)
 			set();
 		saveData.save();
 		press("Menu/Play");
 		saveData.encounterRate = 0;	// no ambush unless a test asks for one
 		TestGame.Cmd("wait 0.1");
-	}
-
-	static void newCharacter()
-	{
-		TestGame.Start();
-		press("Menu/SaveSlots/Slot0");
-		press("Menu/Name");
-		press("Menu/NewCharacter/Create");
 	}
 
 	// a tap on the screen point that show gives for that object

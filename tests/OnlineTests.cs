@@ -198,7 +198,7 @@ public class OnlineTests : IDisposable
 		Assert.Equal(1, GOM.playerFaction);
 		GOM.thisGom.getMsg((int)IOMsg.endgame, false);	// the host's message: the duel is over
 		cmd("wait 6");
-		ProgressTests.toBattle();
+		TestGame.markerBattle();
 		spellcasting_script player = tracker_gui.tracker.playerscript;
 		int i = Array.IndexOf(player._hand, spellEnum.firebolt);
 		BattleTests.circle(i == 0 ? 1 : 0);

@@ -1,6 +1,5 @@
-// Progress and the save (issue 13): levels and skill points, the mana vault, the tutorial's end, hired pacts, a duel's
-// end; run through the start's scenes and its typed commands.
-using System.Globalization;
+// Progress and the save (issue 13): levels and skill points, the mana vault, the tutorial's end, hired pacts; run
+// through the start's scenes and its typed commands (a duel's end is with the online tests).
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -18,23 +17,6 @@ public class ProgressTests
 		return go != null && go.activeInHierarchy;
 	}
 
-	static void tap(Vector3 world)
-	{
-		Vector3 s = Camera.main.WorldToScreenPoint(world);
-		Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
-	}
-
-	static string newCharacter(string element = "Fire")
-	{
-		string file = TestGame.Start();
-		press("Menu/SaveSlots/Slot0");
-		press("Menu/Name");
-		press("Menu/NewCharacter/" + element);
-		press("Menu/NewCharacter/Create");
-		saveData.menuMode = saveData.wentIntoBattle = false;	// a new program starts outside a town and a battle
-		return file;
-	}
-
 	// the tutorial's talk moved on that many times, a second apart, then the button it asks for
 	static void talk(int times, string button)
 	{
@@ -47,39 +29,20 @@ public class ProgressTests
 			press(button);
 	}
 
-	// four of each spell in the deck; Play, then the campaign's Blackhall marker (progress 7, a quest battle) into its
-	// battle
-	internal static void toBattle(params spellEnum[] deck)
-	{
-		saveData.campaignProgress = 7;
-		foreach (spellEnum sp in deck)
-			saveData.deck[0].spellChosen[(int)sp] = 4;
-		saveData.save();
-		press("Menu/Play");
-		saveData.encounterRate = 0;
-		wait(0.1f);
-		tap(Object.FindObjectOfType<mapLocation>().transform.position);
-		wait(12);
-		press("UI/EventPlane/Accept");
-		wait(2);
-		press("TowerRoom/ReadyButton");
-		wait(6);
-	}
-
 	[Fact]
 	public void QuestXpRaisesTheLevelAndSpeedchargingIsLearnedAtAshlake()
 	{
 		newCharacter();
 		Assert.Equal(5, saveData.skillpoints);
-		toBattle(spellEnum.firebolt);
+		markerBattle(spellEnum.firebolt);
 		tracker_gui.unitStats[40].take_damage(d_type.physical, 100000f);	// the enemy tower falls: 2500 XP
 		wait(7);
 		Assert.Equal(2, saveData.playerLevel);
 		Assert.Equal(10, saveData.skillpoints);
-		tap(MapScenes.townPosition(1));	// from Blackhall by Korshire to Ashlake
+		tapAt(MapScenes.townPosition(1));	// from Blackhall by Korshire to Ashlake
 		wait(10);
 		press(Town + "HUD/LeaveButton");
-		tap(MapScenes.townPosition(0));
+		tapAt(MapScenes.townPosition(0));
 		wait(10);
 		press(Town + "HUD/DojoButton");
 		press(Town + "Dojo/Right");
@@ -92,7 +55,7 @@ public class ProgressTests
 	public void NewCharactersVaultAllowsOnlyItsElementsMana()
 	{
 		newCharacter("Water");
-		toBattle(spellEnum.iceSpikes, spellEnum.firebolt);
+		markerBattle(spellEnum.iceSpikes, spellEnum.firebolt);
 		Assert.Contains(Hud + "Mana0/Amount: 0/0", show());
 		int fire = System.Array.IndexOf(player._hand, spellEnum.firebolt);
 		BattleTests.circle(System.Array.IndexOf(player._hand, spellEnum.iceSpikes));
@@ -143,7 +106,7 @@ public class ProgressTests
 		press("Menu/Play");
 		saveData.encounterRate = 0;
 		wait(0.1f);
-		tap(MapScenes.townPosition(1));
+		tapAt(MapScenes.townPosition(1));
 		wait(7);
 		press(Town + "HUD/BarracksButton");
 		press(Town + "Barracks/Hire");

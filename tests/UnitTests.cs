@@ -1,7 +1,6 @@
 // Unit and enemy-mage fights (issue 8), in the start's battle: units come in through the summoning lights as the
 // mages bring them; the AI, weapons and missiles run on the frame loop.
 using System.Collections.Generic;
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -11,25 +10,9 @@ public class UnitTests
 	// a new character with six pacts, by the Blackhall campaign marker into the tower room, then Ready
 	static void toBattle(params pactEnum[] pacts)
 	{
-		TestGame.Start();
-		press("Menu/SaveSlots/Slot0");
-		press("Menu/Name");
-		press("Menu/NewCharacter/Create");
-		saveData.menuMode = saveData.wentIntoBattle = false;
-		saveData.campaignProgress = 7;
-		saveData.deck[0].spellChosen[(int)spellEnum.firebolt] = 4;
+		newCharacter();
 		saveData.pactEquipped = pacts;
-		saveData.save();
-		press("Menu/Play");
-		saveData.encounterRate = 0;
-		wait(0.1f);
-		Vector3 s = Camera.main.WorldToScreenPoint(Object.FindObjectOfType<mapLocation>().transform.position);
-		TestGame.Cmd("tap " + s.x.ToString(CultureInfo.InvariantCulture) + " " + s.y.ToString(CultureInfo.InvariantCulture));
-		wait(12);
-		press("UI/EventPlane/Accept");
-		wait(2);
-		press("TowerRoom/ReadyButton");
-		wait(6);
+		markerBattle(spellEnum.firebolt);
 	}
 
 	static void battle(params pactEnum[] pacts)
