@@ -108,6 +108,7 @@ public class worldMapTower : MonoBehaviour
 		if (loc != null)
 		{
 			leave();
+			target = null;	// no town at the end of this walk: an ambush on it leaves the tower on the road
 			targetLoc = loc;
 			path.Add(loc.transform.position);
 		}

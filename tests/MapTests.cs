@@ -226,6 +226,31 @@ public class MapTests
 		Assert.NotEqual("", saveData.currentBattle.mapName);
 	}
 
+	// a walk to the Blackhall marker from Korshire, cut by an ambush: after its battle no town opens, a tap on the
+	// marker opens its event
+	[Fact]
+	public void AmbushOnAMarkerWalkLeavesTheTowerOnTheRoad()
+	{
+		toMap(() => saveData.campaignProgress = 7);
+		travel(1);
+		press(Town + "HUD/LeaveButton");
+		saveData.encounterRate = 1;
+		tap("mapBattleQ(Clone)");
+		TestGame.Cmd("wait 3");
+		Assert.Contains("UI/EventPlane/Title: Ambush!", show());
+		saveData.encounterRate = 0;
+		press("UI/EventPlane/Accept");
+		TestGame.Cmd("wait 2");
+		press("TowerRoom/ReadyButton");
+		TestGame.Cmd("wait 6");
+		tracker_gui.unitStats[40].take_damage(d_type.physical, 100000f);
+		TestGame.Cmd("wait 17");
+		Assert.False(active(Town + "HUD"));
+		tap("mapBattleQ(Clone)");
+		TestGame.Cmd("wait 10");
+		Assert.Contains("UI/EventPlane/Title: Orc at Blackhall", show());
+	}
+
 	// the tower room as an accepted ambush opens it
 	static void toRoom(System.Action set = null)
 	{
