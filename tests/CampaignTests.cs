@@ -9,7 +9,7 @@ public class CampaignTests
 	const string Leave = "Town/townUI(Clone)/HUD/LeaveButton";
 
 	// the open event accepted, Ready, the enemy tower falls, back on the map
-	static void win()
+	internal static void win()
 	{
 		press("UI/EventPlane/Accept");
 		wait(2);

@@ -239,12 +239,8 @@ public class MapTests
 		TestGame.Cmd("wait 3");
 		Assert.Contains("UI/EventPlane/Title: Ambush!", show());
 		saveData.encounterRate = 0;
-		press("UI/EventPlane/Accept");
-		TestGame.Cmd("wait 2");
-		press("TowerRoom/ReadyButton");
-		TestGame.Cmd("wait 6");
-		tracker_gui.unitStats[40].take_damage(d_type.physical, 100000f);
-		TestGame.Cmd("wait 17");
+		CampaignTests.win();
+		TestGame.Cmd("wait 10");
 		Assert.False(active(Town + "HUD"));
 		tap("mapBattleQ(Clone)");
 		TestGame.Cmd("wait 10");
