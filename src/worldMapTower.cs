@@ -174,6 +174,8 @@ public class worldMapTower : MonoBehaviour
 			loc.reached();
 			return;
 		}
+		if (target == null)
+			return;	// the marker's quest ran out on the way: the tower stands where it stopped
 		currentTown = saveData.towerLocation = target;
 		for (int i = saveData.quests.Count - 1; i >= 0; i--)
 		{

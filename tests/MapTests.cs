@@ -247,6 +247,35 @@ public class MapTests
 		Assert.Contains("UI/EventPlane/Title: Orc at Blackhall", show());
 	}
 
+	// a walk to a battle quest's marker on which the quest's days run out ends on the road; Ashlake still opens
+	[Fact]
+	public void MarkerWalkWhoseQuestRunsOutEndsOnTheRoad()
+	{
+		toMap();
+		enterAshlake();
+		miniMapTown ashlake = worldMapTower.currentTown;
+		while (!ashlake.quests.Exists(q => q.isBattle()))	// the tavern's quests are rerolled on each entry
+		{
+			press(Town + "HUD/LeaveButton");
+			enterAshlake();
+		}
+		press(Town + "HUD/TavernButton");
+		while (!Regex.IsMatch(show(), "Tavern/Item: .* near "))
+			press(Town + "Tavern/Right");
+		press(Town + "Tavern/Accept");
+		press(Town + "HUD/LeaveButton");
+		saveData.quests[0].dayLeft = 1;
+		tap("mapBattle(Clone)");
+		TestGame.Cmd("wait 12");
+		Assert.Empty(saveData.quests);
+		Assert.DoesNotContain("UI/EventPlane/Title", show());
+		Assert.False(active(Town + "HUD"));
+		Assert.Same(ashlake, worldMapTower.currentTown);
+		tap("WorldMap/Towns/" + ashlake.name);	// a longer walk than from a town
+		TestGame.Cmd("wait 12");
+		Assert.True(active(Town + "HUD"));
+	}
+
 	// the tower room as an accepted ambush opens it
 	static void toRoom(System.Action set = null)
 	{
