@@ -244,12 +244,13 @@ public class GOM : MonoBehaviour
             saveData.playerModel,
             playerFaction,
             saveData.playerLevel,
+            PhotonNetwork.AllocateViewID(),
             PhotonNetwork.AllocateViewID()
         );
     }
     
     [RPC]
-    public void spawnP(string model, int faction, int playerLevel, int viewID)
+    public void spawnP(string model, int faction, int playerLevel, int viewID, int towerViewID)
     {
         GameObject newPlayer;
         
@@ -330,7 +331,7 @@ public class GOM : MonoBehaviour
         }
         
         pv = newPlayer.AddComponent<PhotonView>();
-        pv.viewID = viewID + 1;
+        pv.viewID = towerViewID;
         
         saveData.currentBattle.reversePosition = false;
     }

@@ -89,6 +89,18 @@ public class shieldReality : shieldAura
             }
         }
     }
+    // When the bubble ends, a caster still inside it is let go.
+    void OnDisable()
+    {
+        for (int i = 0; i < 2; i++)
+        {
+            if (!(i == 0 ? p1Nerfed : p2Nerfed) || tracker_gui.unitStats[i * 40 + 5] == null || tracker_gui.unitStats[i * 40 + 5].spcasting == null)
+                continue;
+            tracker_gui.unitStats[i * 40 + 5].spcasting.property.silenced--;
+            tracker_gui.unitStats[i * 40 + 5].spcasting.manaAdjustment.manaHosed--;
+        }
+        p1Nerfed = p2Nerfed = false;
+    }
     /// <summary>
     /// Empty override, so no breach strength removes this shield.
     /// </summary>

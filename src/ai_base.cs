@@ -13,6 +13,7 @@ public class ai_base : MonoBehaviour
 	[HideInInspector]
 	public Vector3 target_fwd = new Vector3(0,0,0);
 	protected bool aiActive;
+	int loops;	// aiLoops started; each ends when a newer one starts
 	public Transform target;
 	
 	#region CACHE
@@ -132,7 +133,8 @@ public class ai_base : MonoBehaviour
 		{
 			aiActive = true;
 			// The short delay gives the stop from stop_ai time to end the old aiLoop, which checks
-			// aiActive each frame, so two loops do not run at once.
+			// aiActive each frame; an old loop that missed the stop ends when the new one starts,
+			// so two loops do not run at once.
 			Invoke("startLoop",0.2f);
 		}
 	}
@@ -245,6 +247,7 @@ public class ai_base : MonoBehaviour
 	#region AI LOOP
 	protected IEnumerator aiLoop()
 	{
+		int loop = ++loops;
 		if(!summoned)
 		{
 			summoned = true;
@@ -254,7 +257,7 @@ public class ai_base : MonoBehaviour
 			yield return new WaitForSeconds(1.0f);
 			anim.SetBool(an.runBool, false);
 		}
-		while (aiActive)
+		while (aiActive && loop == loops)
 		{
 			if(Time.time > aiTimer)
 			{
@@ -316,13 +319,13 @@ public class ai_base : MonoBehaviour
 			return false;
 		if(stats.rooted)
 			return false;
-		if(!seekAttackTarget)
+		// temp_dist is the distance left to the goal point; only a plain move stops on arrival.
 		{
 			if(target != null)
 				temp_dist = (myTransform.position - (target.position + target_fwd)).magnitude;
 			else
 				temp_dist = nav_agent.remainingDistance;
-			if(temp_dist < nav_agent.stoppingDistance)
+			if(!seekAttackTarget && temp_dist < nav_agent.stoppingDistance)
 			{
 				retreating = false;
 				return false; //agent has arrived	
@@ -807,7 +810,7 @@ public class ai_base : MonoBehaviour
 								return targetAcquired();
 							}
 							//if enemy is closer than any found enemy, then override current closest enemy
-							if(temp_dist < closest)
+							if(!lureOnly && temp_dist < closest)
 							{
 								closest = temp_dist;
 								

@@ -193,22 +193,17 @@ public struct artifactAbility {
 			switch (type) {
 			case artiAbilityType.resistPhysical:
 				target.stats.dmgResist[0] += arg*0.01f;
-				target.stats.dmgResist[0] += arg*0.01f;
 				break;
 			case artiAbilityType.resistFire:
-				target.stats.dmgResist[1] += arg*0.01f;
 				target.stats.dmgResist[1] += arg*0.01f;
 				break;
 			case artiAbilityType.resistFrost:
 				target.stats.dmgResist[2] += arg*0.01f;
-				target.stats.dmgResist[2] += arg*0.01f;
 				break;
 			case artiAbilityType.resistShock:
 				target.stats.dmgResist[3] += arg*0.01f;
-				target.stats.dmgResist[3] += arg*0.01f;
 				break;
 			case artiAbilityType.resistArcane:
-				target.stats.dmgResist[4] += arg*0.01f;
 				target.stats.dmgResist[4] += arg*0.01f;
 				break;
 			case artiAbilityType.castSpeedBuff:

@@ -272,11 +272,10 @@ public static class feats {
             case featEnum.etherFeat2:
                 for (int i = 0; i < 5; i++)
                     target.stats.dmgResist[i] += 0.2f;
-                // etherFeat2 and quicksilverFeat2 both pass index 6 to addMana.
                 target.StartCoroutine(target.addMana(6));
                 break;
             case featEnum.quicksilverFeat2:
-                target.StartCoroutine(target.addMana(6));
+                target.StartCoroutine(target.addMana(7));
                 break;
             case featEnum.kaderachFeat:
                 for (int i = 0; i < 8; i++) {

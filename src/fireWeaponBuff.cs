@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class fireWeaponBuff : buff_script{
 	private statsController target;
 	private float duration;
-	private d_type originalWeaponElement;
+	private d_type[] originalWeaponElement;
 	private List<GameObject> gfx = new List<GameObject>();
 	
 	public void setup(float dura, float mana, spellEnum spell, IBuffEvent ss){
@@ -16,9 +16,8 @@ public class fireWeaponBuff : buff_script{
 		id = spell;
 		
 		target = GetComponent<statsController>();
-		// Only slot 0's element is saved, and dispel writes that one value back to every weapon
-		// slot.
-		originalWeaponElement = target.wpn_dmgtype[0];
+		// Each slot's own element is kept, and dispel writes it back to that slot.
+		originalWeaponElement = target.wpn_dmgtype;
 		for(int i=0;i<4;++i){
 			if(target.wpn[i]!=null){
 				target.wpn[i].damage_type = d_type.fire;
@@ -40,7 +39,7 @@ public class fireWeaponBuff : buff_script{
 		target.buffedness--;
 		for(int i=0;i<4;++i){
 			if(target.wpn[i]!=null){
-				target.wpn[i].damage_type = originalWeaponElement;
+				target.wpn[i].damage_type = originalWeaponElement[i];
 			}
 		}
 		// Effects were added one per weapon that existed at setup time, so this list may be empty.

@@ -17,13 +17,15 @@ public class gasFormBuff : buff_script{
 		
 		target = GetComponent<statsController>();
 		target.damageModifier += preventPhysDmg;
-		// The previous layer is stored so dispel can restore it rather than assuming a default.
-		oriLayer = gameObject.layer;
+		// The previous layer is stored so dispel can restore it rather than assuming a default; a
+		// gas form already on the unit holds the unit's own layer and shader.
+		gasFormBuff first = GetComponent<gasFormBuff>();
+		oriLayer = first != this ? first.oriLayer : gameObject.layer;
 		gameObject.layer = 16;
 		// gas is a counter, so overlapping gas buffs stack and release one at a time.
 		target.gas++;
 		if(target.skin != null){
-			origShader = target.skin.material.shader;
+			origShader = first != this ? first.origShader : target.skin.material.shader;
 			target.skin.material.shader = Shader.Find("echoLogin/Additive/10-Fastest");
 		}
 		if((s_script=ss) != null)

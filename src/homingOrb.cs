@@ -255,7 +255,7 @@ public class homingOrb : missileScript, IBuffEvent {
 				// Reflection aims at the old caster and hands ownership to the shield's caster, so
 				// later faction checks follow the new owner.
 				target1 = caster.myTrans;
-				targetHeight = caster.cc.center*1.4f;
+				targetHeight = caster.cc.center*caster.myTrans.localScale.x;
 				caster = temp_ss.casterStats;
 				myTrans.LookAt(myTrans.position-myTrans.forward);
 			break;											

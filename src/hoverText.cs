@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// NGUI label that stays over a fixed world point, growing as the camera nears and hiding beyond
-/// 175 units.
+/// 175 units or behind the camera.
 /// </summary>
 public class hoverText : MonoBehaviour{
 	private Vector3 target;
@@ -23,7 +23,7 @@ public class hoverText : MonoBehaviour{
 		mainCam = miniMapController.thisCon.mainCam;
 	}
 	void Update(){
-		if((tempDist = (target-mainCam.position).magnitude)>175){
+		if((tempDist = (target-mainCam.position).magnitude)>175 || Vector3.Dot(target-mainCam.position, mainCam.forward) < 0){
 			myLabel.enabled = false;	return;
 		}
 		else myLabel.enabled = true;

@@ -8,6 +8,9 @@ public class innateBeastDiscount : MonoBehaviour {
 	private	bool initialized;
 
 	void OnEnable () {
+		if (GOM.multiplayer && GOM.playerFaction == 1) {
+			return;
+		}
 		if (!initialized) {
 			int f = GetComponent<statsController> ().faction;
 			if (tracker_gui.unit [f * 40 + 5] != null && tracker_gui.unitStats [f * 40 + 5].spcasting != null) {

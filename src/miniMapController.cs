@@ -190,7 +190,7 @@ public class miniMapController : MonoBehaviour {
 			thisCon.towns[23].createCampaignEvent("Harpy Tribe", "Attack the Harpy tribe near Kris.", battlePlot.advanceCampaign, 1f, 3f, new quest(2, 11, 23, 23, 16000, 8000, 1, 50, 0, string.Empty, progress));
 			break;
 		case 20:
-			thisCon.towns[49].createCampaignEvent("Glennian Tribe", "Attack the Glennian tribe near Abhmit.", battlePlot.advanceCampaign, 0f, 3f, new quest(6, 12, 49, 49, 7000, 8500, 1, 49, 0, string.Empty, progress));
+			thisCon.towns[49].createCampaignEvent("Glennian Tribe", "Attack the Glennian tribe near Abhmit.", battlePlot.advanceCampaign, 0f, 3f, new quest(6, 12, 49, 49, 17000, 8500, 1, 49, 0, string.Empty, progress));
 			break;
 		case 22:
 			thisCon.towns[58].createCampaignEvent("Draconis Tribe", "Attack the Draconis tribe near Opon.", battlePlot.advanceCampaign, 5f, 3f, new quest(2, 13, 58, 58, 18000, 9000, 1, 101, 0, string.Empty, progress));

@@ -123,7 +123,9 @@ public class miniMapTown : MonoBehaviour{
 	/// <summary>
 	/// Breadth-first walk over neighbors that returns a random town exactly "distance" steps away
 	/// and never one already reached at a shorter step. For distance 2 with neighbors A and B, it
-	/// picks among A's and B's neighbors other than this town, A and B.
+	/// picks among A's and B's neighbors other than this town, A and B. When a step finds no new
+	/// towns, the walk stops and a town of the last step found is picked (this town if it has no
+	/// neighbors).
 	/// </summary>
 	public miniMapTown getNeighbor(int distance=1){
 		if(distance<1)
@@ -133,8 +135,6 @@ public class miniMapTown : MonoBehaviour{
 		List<miniMapTown> peek2;
 		List<miniMapTown> len = new List<miniMapTown>();
 		len.Add(this);
-		// If a step finds no new towns, peek becomes empty and the final Random.Range(0, 0)
-		// returns 0, so indexing peek throws.
 		for(int i=0; i<distance; ++i){
 			peek2 = new List<miniMapTown>();
 			for(int j=0; j<peek.Count; ++j)
@@ -142,6 +142,8 @@ public class miniMapTown : MonoBehaviour{
 					if(peek[j].neighbors[k] != null && !len.Contains(peek[j].neighbors[k]))
 						peek2.Add(peek[j].neighbors[k]);
 						
+			if(peek2.Count == 0)
+				break;
 			len.AddRange(peek2);
 			peek = peek2;
 		}

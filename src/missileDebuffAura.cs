@@ -354,9 +354,9 @@ public class missileDebuffAura : missileScript, IBuffEvent
 	}
 	
 	void takeEffect(){
-		// In multiplayer the faction-1 side only shows the explosion, so the effect is applied
-		// once, on the other side.
-		if(GOM.multiplayer && GOM.playerFaction == 1){
+		// In multiplayer the faction-1 side and a network copy only show the explosion, so the
+		// effect is applied once, by the original on the other side.
+		if(netCopy || (GOM.multiplayer && GOM.playerFaction == 1)){
 			explode();
 			return;
 		}

@@ -34,12 +34,15 @@ public class shieldCoP : shieldScript
 							if (tracker_gui.unitStats[i*40+h*5+j].shield == null)
 							{
 								tracker_gui.unitStats[i*40+h*5+j].shield = this;
+								tracker_gui.unitStats[i*40+h*5+j].damageModifier -= soakMelee;	// still there if another shield took this one's place
 								tracker_gui.unitStats[i*40+h*5+j].damageModifier += soakMelee;
 							}
 						}
-						else if (tracker_gui.unitStats[i*40+h*5+j].shield == this)
+						else
 						{
-							tracker_gui.unitStats[i*40+h*5+j].shield = null;
+							// The modifier goes also when another shield took this one's place.
+							if (tracker_gui.unitStats[i*40+h*5+j].shield == this)
+								tracker_gui.unitStats[i*40+h*5+j].shield = null;
 							tracker_gui.unitStats[i*40+h*5+j].damageModifier -= soakMelee;
 						}
 					}
@@ -81,15 +84,17 @@ public class shieldCoP : shieldScript
 		if (strength > shieldMP)
 		{
 			casterStats = null;
-			// Clears every unit still pointing at this shield and removes its modifier before
-			// destroying it, so no unit keeps a handler to a dead shield.
+			// Clears every unit still pointing at this shield and removes its modifier from every
+			// unit (one whose shield was since replaced too) before destroying it, so no unit keeps
+			// a handler to a dead shield.
 			for (int i = 0; i < 2; i++)
 				for (int h = 0; h < 8; h++)
 					for (int j = 0; j < 5; j++)
 					{
-						if (tracker_gui.unitStats[i*40+h*5+j] != null && tracker_gui.unitStats[i*40+h*5+j].shield == this)
+						if (tracker_gui.unitStats[i*40+h*5+j] != null)
 						{
-							tracker_gui.unitStats[i*40+h*5+j].shield = null;
+							if (tracker_gui.unitStats[i*40+h*5+j].shield == this)
+								tracker_gui.unitStats[i*40+h*5+j].shield = null;
 							tracker_gui.unitStats[i*40+h*5+j].damageModifier -= soakMelee;
 						}
 					}

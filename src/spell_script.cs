@@ -699,8 +699,8 @@ public class spell_script : MonoBehaviour, IBuffEvent {
 		sc_script.drawCard(activeSpell);
 	}
 	/// <summary>
-	/// Fizzling reports the spell name locally, and to the other player in multiplayer, then ends
-	/// as a normal spell.
+	/// Fizzling reports the spell name locally, and to the other player in multiplayer. A hand
+	/// still held is interrupted, so the card stays in it; a released hand ends as endSpell does.
 	/// </summary>
 	void spellFail(){//used to indicate that spell failed to cast like a target is unavailable. And thus the caster keeps the spell instead of it going into cooldown.
 		sb = new StringBuilder(spellMethods.spellName(id)).Append(" fizzles.");
@@ -708,7 +708,11 @@ public class spell_script : MonoBehaviour, IBuffEvent {
 		if (GOM.multiplayer){
 			sc_script.sendMsg(spellcastingAction.p2Text,new object[1]{spellMethods.spellName(id) + " fizzles."});
 		}
-		endSpell();
+		if (sc_script.activeSpell[casting_hand] == -1){
+			endCanceledSpell();
+		} else {
+			sc_script.interruptSpell(casting_hand);
+		}
 	}
 	
 		

@@ -55,7 +55,7 @@ public class spellcasting_script : MonoBehaviour {
 	protected spell[] hand = new spell[5];
 	
 	public pact[] army = new pact[6];
-	public spellEnum[] _deck = new spellEnum[50];
+	public spellEnum[] _deck = new spellEnum[51];	// 50 cards at most, then none: a full deck ends too
 	public spellEnum[] _hand = new spellEnum[5];
 	public pactEnum[] _army = new pactEnum[6];
 	
@@ -841,9 +841,9 @@ public class spellcasting_script : MonoBehaviour {
 					mSum -= cur_mp[l];
 					mType.Remove(l);
 				}
-				amount = ((mSum-amount)*divideBy(mType.Count));
+				float left = ((mSum-amount)*divideBy(mType.Count));
 				foreach(int i in mType){
-					cur_mp[i] = amount;
+					cur_mp[i] = left;
 				}
 			} else {
 				cur_mp[element] -= amount;
@@ -885,9 +885,9 @@ public class spellcasting_script : MonoBehaviour {
 					mSum -= cur_mp[l];
 					mType.Remove(l);
 				}
-				amount = ((mSum-amount)*divideBy(mType.Count));
+				float left = ((mSum-amount)*divideBy(mType.Count));
 				foreach(int i in mType){
-					cur_mp[i] = amount;
+					cur_mp[i] = left;
 				}
 			} else {
 				cur_mp[element] -= amount;
@@ -1838,7 +1838,7 @@ public class spellcasting_script : MonoBehaviour {
 				for(int i = 2; i < 8; i++){
 					for(int j = 4; j >= 0; j--){
 						if(tracker_gui.unitStats[fact*40+i*5+j] != null){
-							if(tracker_gui.unitStats[fact*40+i*5+j].dead){
+							if(!tracker_gui.unitStats[fact*40+i*5+j].dead){
 								tracker_gui.unitStats[fact*40+i*5+j].heal(200*unitBonus*elementalAffinity[1]);
 								GOM.gfxInstP("BeingHealedEffect", Vector3.up*2, tracker_gui.unitStats[fact*40+i*5+j],0);
 							}

@@ -384,7 +384,7 @@ public class statsController : MonoBehaviour
             }
         }
 
-        cloaked = false;
+        _cloaked = 0;
         startPosition = myTrans.position;
         cur_hp = max_hp = baseHP;
 

@@ -168,6 +168,7 @@ public class towerRoomController : townController, dialogueCallback {
 	//On the confirm ready screen.
 	public IEnumerator toBattle (){
 		if(GOM.multiplayer){
+			if(multiplayerReady) yield break;	// pressed again while waiting: readiness is sent once
 			multiplayerReady = true;
 			// Inclusive bound also hides the ready panel.
 			for(int i = (int)roomButt.artifacts; i <= (int)roomButt.ready; ++i){

@@ -86,7 +86,7 @@ public class townController : MonoBehaviour {
 		
 		if (butts < 6) {
 			// Repacking starts at slot 1, so button 0 keeps its place. Example: with dojo and
-			// academy gone, buttons 3 and 4 move to slots 2 and 3.
+			// academy gone, buttons 3 and 4 move to slots 1 and 2.
 			int order = 1;
 			for (int i = 1; i < 5; i++) {			
 				if (ui.buttons[i] != null) {

@@ -1,5 +1,6 @@
 // Battle jobs (issue 6), run through the start's scenes and its typed commands: from the tower room's Ready button
 // to the end of the battle.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -96,6 +97,88 @@ public class BattleTests
 		Assert.True(player.cur_mp[0] < 10);
 		Assert.True(unit(1, 0).cur_hp < unit(1, 0).max_hp);
 		Assert.True(player.CDtimer[i] > 0);	// a new card charging in its place
+	}
+
+	// a counterspell on the player (the foe mage casts it): the next spell fizzles and its card stays in the hand
+	[Fact]
+	public void CounteredSpellFizzlesAndItsCardStays()
+	{
+		toBattle(true);
+		spellcasting_script foe = unit(1, 1).spcasting;
+		foe.enabled = false;
+		foe.activeSpell[0] = 0;
+		foe.gameObject.AddComponent<spell_script>().setup(spellEnum.counterspell, foe, 0, tracker_gui.tracker, 20, 1f);
+		wait(0.1f);
+		int i = slot(spellEnum.firebolt);
+		circle(i == 0 ? 1 : 0);
+		press(Hud + "Team1/Unit1");
+		press(Hud + "Spell" + i);
+		wait(0.5f);
+		Assert.Equal("Firebolt fizzles.", message());
+		Assert.Equal(-1, player.activeSpell[0]);
+		Assert.Equal(spellEnum.firebolt, player._hand[i]);
+		Assert.Equal(0, player.CDtimer[i]);
+		Assert.Equal(unit(1, 1).max_hp, unit(1, 1).cur_hp);
+	}
+
+	// a deck of 50 cards drawn to its end leaves the hand slot empty
+	[Fact]
+	public void FullDeckIsDrawnToItsEnd()
+	{
+		newCharacter();
+		markerBattle(Enumerable.Range(1, 13).Select(n => (spellEnum)n).ToArray());
+		for(int k = 0; k < 45; k++)
+			player.drawCard(0);
+		Assert.NotEqual(spellEnum.none, player._hand[0]);
+		player.drawCard(0);
+		Assert.Equal(spellEnum.none, player._hand[0]);
+	}
+
+	// Master Alchemist's extra quicksilver mana, and Lunatic Dawn's spell charged from both pools in its casting time
+	[Fact]
+	public void AlchemistManaAndLunaticDawnCharging()
+	{
+		newCharacter();
+		saveData.feat.Add(featEnum.quicksilverFeat2);
+		saveData.feat.Add(featEnum.lunaticDawn);
+		artifact vial = new artifact();
+		vial.ability.Add(new artifactAbility(artiAbilityType.enableQuicksilver, 20f));
+		saveData.equippedArti[1] = vial;
+		markerBattle(spellEnum.inferno);
+		Assert.Equal(20f, player.max_mp[7]);
+		circle(0);
+		press(Hud + "Team1/Unit1");
+		press(Hud + "Spell1");
+		wait(0.5f);
+		Assert.Equal(1, player.activeSpell[0]);	// inferno charges for 2 seconds
+		wait(2);
+		Assert.Equal(-1, player.activeSpell[0]);
+		Assert.True(player.cur_mp[0] + player.cur_mp[7] < 10);
+	}
+
+	// One for All: a new mana circle heals the living pacts
+	[Fact]
+	public void OneForAllCircleHealsTheLivingPacts()
+	{
+		newCharacter();
+		saveData.feat.Add(featEnum.oneForAll);
+		saveData.pactEquipped = new pactEnum[] { pactEnum.orc, pactEnum.orc, pactEnum.orc, pactEnum.orc, pactEnum.orc, pactEnum.orc };
+		markerBattle(spellEnum.firebolt, spellEnum.inferno);
+		unit(1, 1).spcasting.enabled = false;
+		circle();
+		press(Hud + "Team0/Unit2");
+		wait(3);
+		statsController orc = unit(0, 2);
+		orc.ai_script.stop_ai();
+		float healed = 0;
+		orc.healEvent += (s, amount) => healed += amount;
+		wait(18);
+		Transform m = unit(0, 1).transform;
+		tapAt(m.position + m.forward * 15 + m.right * 20);
+		wait(8);
+		circle();
+		Assert.Equal(2, player.manaCirlceList.Count);
+		Assert.True(healed > 0);
 	}
 
 	[Fact]

@@ -107,6 +107,7 @@ public class MapTests
 		Assert.Single(saveData.quests);
 		Assert.Equal(title, saveData.quests[0].title);
 		Assert.Equal(offered - 1, worldMapTower.currentTown.quests.Count);
+		Assert.NotNull(worldMapTower.currentTown.getNeighbor(100));	// past the map: a town of the last ring found
 	}
 
 	[Fact]
@@ -361,6 +362,9 @@ public class MapTests
 		Assert.Contains("TowerRoom/Artifacts/Item: Fireproof Talisman", show());
 		press("TowerRoom/Artifacts/Equip");
 		Assert.Equal("Fireproof Talisman", saveData.equippedArti[1].name);
+		press("TowerRoom/ReadyButton");
+		TestGame.Cmd("wait 6");
+		Assert.Equal(0.05f, tracker_gui.tracker.playerscript.stats.dmgResist[1], 3);	// its 5% fire resistance, once
 	}
 
 	[Fact]

@@ -151,6 +151,8 @@ public class OnlineTests : IDisposable
 		Assert.NotNull(hp(show, 1, 1));
 		Assert.Equal("Your tower 100%", hp(show, 0, 0));	// both towers are made from "playerTower"
 		Assert.Equal("Enemy tower 100%", hp(show, 1, 0));
+		int tower = tracker_gui.unitStats[0].GetComponent<PhotonView>().viewID;	// the next id allocated is not the tower's
+		Assert.NotEqual(tower, GOM.shieldInst("flameShield", mine.transform.position, Quaternion.identity, mine).GetComponent<PhotonView>().viewID);
 	}
 
 	// the joiner taps its firebolt; the host casts it for it (it runs the battle) and both see the same damage
@@ -213,13 +215,23 @@ public class OnlineTests : IDisposable
 		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
-	// the other program's shield arrives as a copy (shieldNetInst), which must not act as a shield of its own
+	// the other program's shield and missile arrive as copies (shieldNetInst, missileInstB): the shield must not act as
+	// one of its own, the missile only explodes
 	[Fact]
-	public void ShieldFromTheOtherProgramIsOnlyACopy()
+	public void ShieldAndMissileFromTheOtherProgramAreOnlyCopies()
 	{
 		duel();
 		GOM.thisGom.shieldNetInst("flameShield", Vector3.zero, Quaternion.identity, 1, 1, 0, -1, -1, -1, 9999);
 		Assert.True(GOM.tempGO.GetComponent<shieldScript>().netCopy);
 		Assert.Equal(tracker_gui.unitStats[40 + 1 * 5], GOM.tempGO.GetComponent<shieldScript>().casterStats);
+		statsController mine = tracker_gui.unitStats[1 * 5];
+		TextWriter output = Console.Out, log = new StringWriter();
+		Console.SetOut(log);	// the program's output
+		GOM.thisGom.missileInstB("demonFire", mine.transform.position + mine.transform.forward * 10 + Vector3.up, 300f, (int)d_type.fire, 20f, 10f, 6f, 1, 1, 0, 0, 1, 0, (int)missileType.straight, (int)spellEnum.demonFire, 9998);
+		cmd("wait 2");
+		Console.SetOut(output);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<missileDebuffAura>());
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.False(mine.fear);
 	}
 }

@@ -182,6 +182,47 @@ public class SpellTests
 		Assert.Null(Object.FindObjectOfType<lightningStrike>());
 	}
 
+	// invisibility cloaks the mage; two mist forms take it to the gas layer and a dispel of both brings it back
+	[Fact]
+	public void InvisibilityAndTwoMistFormsOnTheMageEndCleanly()
+	{
+		toBattle();
+		statsController mage = unit(0, 1);
+		int layer = mage.gameObject.layer;
+		press(Hud + "Team0/Unit1");
+		cast(spellEnum.invisibility, spellEnum.invisibility.spellElement());
+		Assert.True(mage.cloaked);
+		cast(spellEnum.mistForm, spellEnum.mistForm.spellElement());
+		cast(spellEnum.mistForm, spellEnum.mistForm.spellElement());
+		Assert.Equal(16, mage.gameObject.layer);
+		mage.dispelBuffs(500);
+		wait(0.1f);
+		Assert.False(mage.cloaked);
+		Assert.Equal(0, mage.gas);
+		Assert.Equal(layer, mage.gameObject.layer);
+	}
+
+	// a unit under the circle of protection that another shield took over is let go when the circle breaks
+	[Fact]
+	public void CircleOfProtectionBrokenSoaksNoMore()
+	{
+		toBattle();
+		statsController mage = unit(0, 1);
+		cast(spellEnum.circleOfProtection, spellEnum.circleOfProtection.spellElement());
+		wait(0.3f);
+		shieldCoP cop = Object.FindObjectOfType<shieldCoP>();
+		Assert.Equal(cop, mage.shield);
+		cast(spellEnum.flameShield);
+		wait(0.3f);
+		Assert.IsType<shieldFlame>(mage.shield);
+		cop.breach(500);
+		player.max_mp[4] = player.cur_mp[4] = 200;
+		float hp = mage.cur_hp;
+		mage.take_damage(d_type.physical, 100f);
+		Assert.Equal(200f, player.cur_mp[4]);
+		Assert.True(mage.cur_hp < hp);
+	}
+
 	[Fact]
 	public void TwinTowerRaisesADecoyTowerInTheFirstFreeSlot()
 	{

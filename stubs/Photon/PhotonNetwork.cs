@@ -88,8 +88,7 @@ public static class PhotonNetwork
 
 	public static int AllocateViewID()
 	{
-		while (PhotonView.Find(++lastViewID) != null) {}	// skips ids the code took itself (spawnP's tower: viewID + 1)
-		return lastViewID;
+		return ++lastViewID;
 	}
 
 	static void Close()
